@@ -1,0 +1,20 @@
+using UnityEngine;
+using System;
+using Boo.Lang;
+
+[System.Serializable]
+public class AnimaComemora : MonoBehaviour {
+
+	// Use this for initialization
+	public virtual void  Start (){
+		// Adds frames 1282 to 1231 of the default clip under the name "Final".
+		animation.AddClip(animation.clip,"Final",1282,1231);
+	}
+
+	// Update is called once per frame
+	public virtual void  Update (){
+	
+	}
+
+	public virtual void  Main (){}
+}

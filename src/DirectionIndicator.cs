@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shows the forward or back arrow by PlayerController.direcao, and ends the tutorial when etapa
+/// reaches 3.
+/// </summary>
+[Serializable]
+public class DirectionIndicator : MonoBehaviour
+{
+    public GameObject frente;
+    public GameObject tras;
+    public GameObject player;
+    public Boolean fimInstru;
+
+    public virtual void Update()
+    {
+        print(PlayerPrefs.GetString("jogando"));
+        transform.rotation = Quaternion.Euler(0, 0, 0);
+        var _local_passageiro = player.GetComponent<PlayerController>();
+        if (_local_passageiro.direcao == 1)
+        {
+            frente.SetActive(true);
+            tras.SetActive(false);
+        }
+        else
+        {
+            // Any other direcao value leaves both arrows as they were.
+            if (_local_passageiro.direcao == -1 || _local_passageiro.direcao == 0)
+            {
+                frente.SetActive(false);
+                tras.SetActive(true);
+            }
+        }
+
+        // fimInstru makes this run once, setting normal play regardless of the tutorial's own
+        // timeScale changes.
+        if (player.GetComponent<TutorialInstru>().etapa == 3 && !fimInstru)
+        {
+            fimInstru = true;
+            PlayerPrefs.SetString("jogando", "true");
+            Time.timeScale = 1;
+        }
+
+        if (fimInstru)
+        {
+            // Fades both arrows at 0.05 alpha per second, so fully opaque arrows vanish in about
+            // 20 seconds; alpha is not clamped and goes negative.
+            var _local_transparenciaIntro = frente.renderer.material.color.a - 0.05f * Time.deltaTime;
+            var _local_cor = frente.renderer.material.color;
+            var _local_valor_3 = _local_transparenciaIntro;
+            _local_cor.a = _local_valor_3;
+            frente.renderer.material.color = _local_cor;
+            var _local_transparenciaIntro2 = tras.renderer.material.color.a - 0.05f * Time.deltaTime;
+            var _local_cor2 = tras.renderer.material.color;
+            var _local_valor_7 = _local_transparenciaIntro2;
+            _local_cor2.a = _local_valor_7;
+            tras.renderer.material.color = _local_cor2;
+            // Torque climbs 0.7 per second up to about 20, so from 5 that takes roughly 21
+            // seconds.
+            if (!(_local_passageiro.torque >= 20))
+            {
+                _local_passageiro.torque = (_local_passageiro.torque + 0.7f * Time.deltaTime);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}

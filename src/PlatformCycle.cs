@@ -1,0 +1,90 @@
+using System;
+using Random = UnityEngine.Random;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class PlatformCycle : MonoBehaviour
+{
+
+	private int andando;
+	public float timerComeco;
+	public float timerFica;
+	public float veloDesce;
+	public float veloSobe;
+	public float deslocaY;
+	private float i;	
+	private float timerTotal; 
+	private object posicaoInicial;
+	
+	public virtual void Start ()
+	{
+		// Sequence: wait until timerComeco, sink until timerTotal, then rise and restart the
+		// cycle.
+		timerTotal = timerFica + timerComeco;
+		// The starting height is boxed and unboxed in Sobe as the limit to rise back to.
+		posicaoInicial = transform.position.y;
+	}
+	
+	//perna sobe e desce em um tempo
+	public virtual void Update ()
+	{
+		bool a = true;
+		
+		if(a == Input.GetButton("Fire1"))
+		{
+			andando = 1;
+		}
+		
+		i = i + (1 * Time.deltaTime * andando);
+
+		// At exactly timerComeco or exactly timerTotal, neither branch runs for that frame.
+		if(i > timerComeco && i < timerTotal)
+		{
+			Desce(deslocaY,veloDesce);
+		}
+		else if(i > timerTotal)
+		{
+			Sobe(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(posicaoInicial),veloSobe);
+		}
+	}
+
+	public virtual void Sobe (float limite, float velocidade)
+	{
+		float b;
+		Vector3 a;
+		
+		if(transform.position.y < limite)
+		{
+			transform.Translate(0, velocidade * Time.deltaTime, 0);
+		}
+		else
+		{
+			b = limite;
+			a = transform.position;
+			a.y = b;
+			transform.position = a;
+			// Reaching the starting height restarts the cycle timer.
+			i = 0;
+		}
+	}
+	
+	public virtual void Desce (float limite, float velocidade)
+	{
+		float a;
+		Vector3 b;
+		
+		// deslocaY is an absolute world height, not an offset from the start.
+		if(transform.position.y > limite)
+		{
+			transform.Translate(0, velocidade * Time.deltaTime * -1, 0);
+		}
+		else
+		{
+			a = limite;
+			b = transform.position;
+			b.y = a;
+			transform.position = b;
+		}
+	}
+}

@@ -1,0 +1,155 @@
+using UnityEngine;
+
+[System.Serializable]
+public class SpeedScoreDisplay : MonoBehaviour {
+
+	public WheelCollider roda;
+	private float rpm;
+	private bool veloMax;
+	private bool veloScore;
+	private bool veloStatic;
+	public GUISkin skinVeloScore;
+	private float i;
+	private float ii;
+	private float iii;
+	private bool ligado;
+	public Vector3 screenPosition;
+	public Texture speed;
+	public Texture estatico;
+
+	public Texture2D fundopreto;
+
+	public GUISkin skinPontos;
+	public int pontosParciais;
+	public bool somandoPontos;
+	public bool somou;
+	
+	// Use this for initialization
+	public virtual void Start () {
+		// Seeds the total so later reads start from 0 instead of relying on the default.
+		if(!PlayerPrefs.HasKey("pontosTotais"))
+			PlayerPrefs.SetInt("pontosTotais", 0);
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		bool x;
+		x = true;
+		screenPosition = Camera.main.WorldToScreenPoint (transform.position);
+		// Flips Y because screen coordinates start at the bottom while GUI coordinates start at
+		// the top.
+		screenPosition.y = Screen.height - screenPosition.y;
+		rpm = roda.rpm;
+
+		// Scoring stays off until the first Fire1 press and then stays on.
+		if(ligado == false)
+			if(Input.GetButton("Fire1") == x)
+				ligado = true;
+
+		if(ligado == x){
+			this.Velocidade();
+			this.Static();
+		}
+	}
+	
+	public virtual void OnGUI(){
+		bool x;
+		x = true;
+
+		if(veloScore == x )
+			this.PlacaTimer(speed, 3);
+
+		if(veloStatic == x)
+			this.PlacaTimer(estatico,1);
+
+		PontosGUI ();
+	}
+	
+
+	
+	public virtual void Velocidade(){
+		bool x;
+		x = true;
+		if(Mathf.Abs(rpm) > 90)
+			veloMax = true;
+		// A speed bonus needs the wheel above 90 rpm, then dropping below 30.
+		if( veloMax == x && Mathf.Abs(rpm) < 30){
+			veloMax = false;
+			veloScore = true;
+		}
+		
+	}
+
+	public virtual void Score(Texture placa,int pontos){
+		GUI.skin = skinVeloScore;
+		
+		GUI.skin.label.fontSize = (int)(Screen.height/12.5f);
+		
+		float aux = 1 - i*1;
+		Color vermelhaAux = GUI.skin.label.normal.textColor;
+		vermelhaAux.a = aux;
+		GUI.skin.label.normal.textColor = vermelhaAux;
+		GUI.Label (new Rect(screenPosition.x,screenPosition.y - Screen.height/10,Screen.width/6,Screen.width/6),placa);
+		// The points label slides down as i grows; the offset depends on the current frame's
+		// deltaTime.
+		GUI.Label(new Rect(Screen.width*0.7f, Screen.width/3.5f + i*2000*Time.deltaTime, Screen.width/4,Screen.height/8),"+"+pontos);
+	}
+
+	public virtual void Static(){
+		if( Mathf.Abs(rpm) < 30 ){
+			ii += 1*Time.deltaTime;
+			// Standing still means staying under 30 rpm for more than 2 seconds.
+			if(ii > 2){
+				veloStatic = true;
+				ii = 0;
+			}
+		}
+		else{
+			ii = 0;
+		}
+	}
+
+	public virtual void PlacaTimer(Texture placa, int pontos){
+		// Each bonus shows for one second; the reset clears both flags, so a speed and a static
+		// bonus showing together share a single timer.
+		i = i + 1 * Time.deltaTime;
+		if(i < 1){
+			Score(placa, pontos);
+			SomaPontos(pontos);
+		}
+		else{
+			i = 0;
+			ii = 0;
+			veloScore = false;
+			veloStatic = false;
+			somou = false;
+		}
+	}
+
+	public virtual void SomaPontos(int x){
+	if(somou == false)
+		if(somandoPontos == false)
+		{
+			pontosParciais = PlayerPrefs.GetInt("pontosTotais") + x;
+			somandoPontos = true;
+		}
+		else{
+			// Adds one point per frame until the total reaches the target, animating the counter.
+			if(PlayerPrefs.GetInt("pontosTotais") < pontosParciais)
+				PlayerPrefs.SetInt("pontosTotais",PlayerPrefs.GetInt("pontosTotais") + 1);
+			else{
+				somandoPontos = false;
+				// somou stops the same bonus from adding again before PlacaTimer resets it.
+				somou = true;
+			}
+			 
+		}
+	}
+	
+	public virtual void PontosGUI(){
+		GUI.skin = skinPontos;
+		GUI.skin.label.fontSize = Screen.height/25;
+		GUI.Label(new Rect(Screen.width*0.7f, Screen.width/4, Screen.width/4,Screen.width/10),"" + PlayerPrefs.GetInt("pontosTotais"));
+	}
+
+}

@@ -1,0 +1,36 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Hides the assigned object when a touch ends over it. Only the nearest collider hit counts, so
+/// anything in front of the object blocks it.
+/// </summary>
+[Serializable]
+public class TocaObjeto : MonoBehaviour
+{
+    public GameObject @object;
+
+    public virtual void Update()
+    {
+        foreach (var _local_touch in Input.touches)
+        {
+            if (_local_touch.phase == TouchPhase.Ended)
+            {
+                var ray = Camera.main.ScreenPointToRay(_local_touch.position);
+                var hit = new RaycastHit();
+                if (Physics.Raycast(ray, out hit))
+                {
+                    if (hit.collider.gameObject == @object)
+                    {
+                        print("The ray hit the thingy!");
+                        @object.SetActive(false);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
