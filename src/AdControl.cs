@@ -41,8 +41,13 @@ public class AdControl : MonoBehaviour {
 		botaoInvencivel.SetActive(false);
 		botaoAnuncio.SetActive(false);
 		botaoStart.SetActive(false);
-		// The player controller stays disabled until BotaoStart re-enables it.
-		DesligaControlador();
+		if (Application.loadedLevelName != "LEVEL" && Application.loadedLevelName != "START") {
+			// The player controller stays disabled until BotaoStart re-enables it.
+			DesligaControlador();
+			botaoStart.SetActive(true);
+			botaoAnuncio.SetActive(admode == 1);
+			botaoInvencivel.SetActive(admode == 2);
+		}
 	}
 
 	public virtual void  Awake (){
@@ -96,6 +101,10 @@ public class AdControl : MonoBehaviour {
 
 	public virtual void  LigaControlador (){
 		((PlayerController) GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(PlayerController))).enabled = true;
+	}
+
+	public virtual void  BotaoInvencivel (){
+		((Invencible) GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(Invencible))).invencible = true;
 	}
 
 	public virtual void  BotaoStart (){

@@ -7,8 +7,8 @@ public class AnimaComemora : MonoBehaviour {
 
 	// Use this for initialization
 	public virtual void  Start (){
-		// Adds frames 1282 to 1231 of the default clip under the name "Final".
-		animation.AddClip(animation.clip,"Final",1282,1231);
+		// Adds frames 1231 to 1282 of the default clip under the name "Final".
+		animation.AddClip(animation.clip,"Final",1231,1282);
 	}
 
 	// Update is called once per frame

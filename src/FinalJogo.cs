@@ -30,6 +30,7 @@ public class FinalJogo : MonoBehaviour {
 		script = (SonsTrilha)GameObject.FindGameObjectWithTag("trilha").GetComponent(typeof(SonsTrilha));
 		panelAd = GameObject.FindGameObjectWithTag("adsystem");
 		panelAd.SetActive(false);
+		ScreenshotManager.ScreenshotFinishedSaving += ScreenshotSaved;
 	}
 	
 	void  Update (){

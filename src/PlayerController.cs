@@ -117,6 +117,13 @@ public partial class PlayerController : MonoBehaviour {
         public virtual void SomEspatifo (){
 		if(!espatifo.audio.isPlaying)espatifo.audio.Play();
 		}
+		public virtual void GameOver (){
+			// Ends the run: Update reloads the level through ResetLevel, and the reload skips the
+			// start screen because this level becomes "levelatual".
+			gameover = true;
+			Jogando("gameOver");
+			PlayerPrefs.SetString("levelatual", Application.loadedLevelName);
+		}
 		public virtual void ResetLevel (){
 		
 			resetTimer += Time.deltaTime;

@@ -133,7 +133,7 @@ PlayerPrefs.SetInt("mundo" + mundo + "c", PlayerPrefs.GetInt("M" + mundo + "L1c"
 		GUI.skin.label.fontStyle = FontStyle.Bold;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		// Totals under 1000 print as numbers, with a smaller font once either passes 100. Values
-		// over 1000 print as "+999". A value of exactly 1000 matches no branch and draws nothing.
+		// from 1000 up print as "+999".
 		if (PlayerPrefs.GetInt("mundo" + mundo + "k") < 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") < 1000){
 			if (PlayerPrefs.GetInt("mundo" + mundo + "k") > 100  || PlayerPrefs.GetInt("mundo" + mundo + "c") > 100)
 		GUI.skin.label.fontSize = (Screen.width / 14);
@@ -142,15 +142,15 @@ PlayerPrefs.SetInt("mundo" + mundo + "c", PlayerPrefs.GetInt("M" + mundo + "L1c"
 			
 			GUI.Label (new Rect (vert, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), PlayerPrefs.GetInt("mundo" + mundo + "k").ToString());
 		GUI.Label (new Rect (cinza, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), PlayerPrefs.GetInt ("mundo" + mundo + "c").ToString());}
-			else if (PlayerPrefs.GetInt("mundo" + mundo + "k") > 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") > 1000){
+			else if (PlayerPrefs.GetInt("mundo" + mundo + "k") >= 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") >= 1000){
 				GUI.skin.label.fontSize = (Screen.width / 16);
 				GUI.Label (new Rect (vert, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), "+999");
 		GUI.Label (new Rect (cinza, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), "+999");}
-		else if (PlayerPrefs.GetInt("mundo" + mundo + "k") > 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") < 1000){
+		else if (PlayerPrefs.GetInt("mundo" + mundo + "k") >= 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") < 1000){
 			GUI.skin.label.fontSize = (Screen.width / 16);
 			GUI.Label (new Rect (vert, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), "+999");
 		GUI.Label (new Rect (cinza, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), PlayerPrefs.GetInt("mundo" + mundo + "c").ToString());}
-		else if (PlayerPrefs.GetInt("mundo" + mundo + "k") < 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") > 1000){
+		else if (PlayerPrefs.GetInt("mundo" + mundo + "k") < 1000 && PlayerPrefs.GetInt ("mundo" + mundo + "c") >= 1000){
 			GUI.skin.label.fontSize = (Screen.width / 16);
 			GUI.Label (new Rect (vert, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), PlayerPrefs.GetInt("mundo" + mundo + "k").ToString());
 		GUI.Label (new Rect (cinza, (Screen.height * distanciados * 0.1f) + dist_topo_base, largura, altura * 1.2f), "+999");}	

@@ -20,12 +20,11 @@ public class RotationWave : MonoBehaviour {
 	//Rodando!
 	public virtual void Update(){
 		
-		// Play start latches ligado to 1, but timer and speed only advance while "Pause" reads
-		// exactly "false".
+		// Play start latches ligado to 1; timer and speed advance unless the game is paused.
 		if(PlayerPrefs.GetString("jogando") == "true")
 			ligado = 1;
 
-		if(PlayerPrefs.GetString("Pause") == "false")
+		if(PlayerPrefs.GetString("jogando") != "pause")
 			{
 		
 		timer = timer + Time.deltaTime*ligado;

@@ -36,7 +36,7 @@ public class ShareScreenshot : MonoBehaviour {
     form.AddField ("frameCount", Time.frameCount.ToString());
     form.AddBinaryData("fileUpload", bytes);
      
-	WWW w = new WWW ("http:/localhostcgi-bin/env.cgi?post", form); 
+	WWW w = new WWW ("http://localhost/cgi-bin/env.cgi?post", form); 
     // The upload result is only logged; a failed request prints its error and is not retried.
     yield return w;
     

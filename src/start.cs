@@ -58,9 +58,9 @@ public class start : MonoBehaviour
 
     /// <summary>
     /// Picks mouse handlers on desktop players and editors and touch handlers elsewhere, then runs
-    /// the automatic slide. Nothing in this class calls it.
+    /// the automatic slide.
     /// </summary>
-    void OffFixedUpdate()
+    void FixedUpdate()
     {
         if (PlayerPrefs.GetInt("starting") == 4)
         {
