@@ -112,7 +112,7 @@ public static partial class Scenes
 
 		// The fan's spin pushes the wheel by 3% of it: 2 to 10 degrees/s by level, one way in odd
 		// worlds and the other in even ones (0.06 to 0.3 of torque, a drift under 3 m in 30 s).
-		var ventilador = Obj("ventilador", null, -3, 3, -2);
+		var ventilador = Obj("ventilador", null, -1.8f, 3, -2);
 		ventilador.AddComponent<giradorUniversal>().veloX = (world % 2 == 1 ? 2 : -2) * level;
 
 		// The explosion prefab: kept inactive, the controller instantiates it where a crash happens.
@@ -127,7 +127,7 @@ public static partial class Scenes
 		// The rider. Children keep their place in this engine, so the body and the hair follow him.
 		var player = Obj("Player", null, 0, 0, 0, "Player");
 		Turn(player, 0, 90, 0);
-		var body = player.AddComponent<Rigidbody>();
+		player.AddComponent<Rigidbody>();
 		Box(player, 0.6f, 1.6f, 0.6f);
 		// 0 the monocycle (RealStart plays it), 1-5 the crash sounds (one picked per level).
 		var riderSounds = Sources(player, 6);
@@ -220,7 +220,7 @@ public static partial class Scenes
 		menu.scriptControlador = pc;
 		pausa.player = player;
 
-		Decor(name, wheel, player);
+		Decor(wheel, player);
 
 		if (name == "M1L1")
 		{
@@ -290,10 +290,11 @@ public static partial class Scenes
 		}
 	}
 
-	// One of each décor mover, behind the track (z < 0) and without colliders.
-	static void Decor(string name, WheelCollider wheel, GameObject player)
+	// One of each décor mover, behind the track (z < 0), without colliders, in the camera's view of
+	// the start (x within 2.5 m).
+	static void Decor(WheelCollider wheel, GameObject player)
 	{
-		var canhao = Obj("canhao", null, -4, 1, -3);
+		var canhao = Obj("canhao", null, -2, 1, -3);
 		Anim(canhao, "tiro", 1f);
 		var ciclos = canhao.AddComponent<AnimacaoCiclosFixos>();
 		ciclos.velocidade = 1;
@@ -304,7 +305,7 @@ public static partial class Scenes
 		Anim(cuba, "PendeCuba", 2f);
 		cuba.AddComponent<AnimacaoCuba>().roda = wheel;
 
-		var rodaGigante = Obj("rodaGigante", null, 5, 2, -6);
+		var rodaGigante = Obj("rodaGigante", null, 2.2f, 2, -6);
 		Anim(rodaGigante, "gira", 4f);
 		var animPlayer = rodaGigante.AddComponent<AnimationPlayer>();
 		animPlayer.velocidade = 1;
@@ -314,7 +315,7 @@ public static partial class Scenes
 		var cortina = Obj("cortina", null, 0, 6, -4);
 		cortina.AddComponent<ButtonMoveDown>().velocidade = 0.1f;
 
-		var nuvem = Obj("nuvem", null, -6, 5, -8);
+		var nuvem = Obj("nuvem", null, -2.5f, 5, -8);
 		nuvem.AddComponent<ForwardMover>().velocidade = 0.3f;
 
 		// Nothing plays the pendulum but the Animation itself (Unity's play automatically).
@@ -322,7 +323,7 @@ public static partial class Scenes
 		Anim(pendulo, "pendulo", 2f).Play();
 		pendulo.AddComponent<PendulumAnimator>();
 
-		var plataforma = Obj("plataforma", null, 3, -1, -2);
+		var plataforma = Obj("plataforma", null, 2.5f, -1, -2);
 		var ciclo = plataforma.AddComponent<PlatformCycle>();
 		ciclo.timerComeco = 1;
 		ciclo.timerFica = 2;
@@ -335,28 +336,28 @@ public static partial class Scenes
 		wave.amplitude = 1;
 		wave.aceleracao = 1;
 
-		var cachoeira = Obj("cachoeira", null, 6, 0, -5);
+		var cachoeira = Obj("cachoeira", null, 2.4f, 0, -5);
 		cachoeira.AddComponent<SfxConstante>();
 		cachoeira.AddComponent<AudioSource>();
 
 		// Rings once the rider, having come near, rides off again.
-		var sino = Obj("sino", null, -3, 1, -2);
+		var sino = Obj("sino", null, -2, 1, -2.5f);
 		var sfx = sino.AddComponent<SfxDistancia>();
 		sino.AddComponent<AudioSource>();
 		sfx.referencial = player;
 		sfx.distanciaMin = 3;
 		sfx.distanciaMax = 5;
 
-		Obj("catavento", null, 4, 3, -3).AddComponent<Spinner>().velocidade = 45;
+		Obj("catavento", null, 1.8f, 3, -3).AddComponent<Spinner>().velocidade = 45;
 
 		var holofote = Obj("holofote", null, 0, 5, -2);
 		holofote.AddComponent<TargetFollowObject>().fatorRotacao = 0.5f;
 
 		// A cart the wind pushes along X behind the track: its own wheel's torque grows 0.3 a second.
-		var carrinho = Obj("carrinho", null, -5, -1, -6);
+		var carrinho = Obj("carrinho", null, -2.5f, -1, -6);
 		Turn(carrinho, 0, 90, 0);
 		carrinho.AddComponent<Rigidbody>();
-		var rodaCarrinho = Obj("rodaCarrinho", carrinho, -5, -1.3f, -6);
+		var rodaCarrinho = Obj("rodaCarrinho", carrinho, -2.5f, -1.3f, -6);
 		Turn(rodaCarrinho, 0, 90, 0);
 		rodaCarrinho.transform.localScale = new Vector3(0.1f, 0.4f, 0.4f);
 		var vento = carrinho.AddComponent<Vento>();
@@ -368,17 +369,17 @@ public static partial class Scenes
 		mover.amplitude = 1;
 		mover.deslocamento = -4; // z swings between -5 and -3
 
-		var passaro = Obj("passaro", null, -5, 4, -5);
+		var passaro = Obj("passaro", null, -1.5f, 4, -1.5f);
 		var mover2 = passaro.AddComponent<WaveMover2D>();
 		mover2.amplitude = 1;
-		mover2.deslocamento = -5; // x and z swing between -6 and -4
+		mover2.deslocamento = -1.5f; // x and z swing between -2.5 and -0.5
 
-		Obj("engrenagem", null, 3, 1, -3).AddComponent<XSpinConstant>().velocidade = 90;
-		Obj("piao", null, -3, -1, -3).AddComponent<YSpinOnFire>().velocidade = 90;
-		Obj("rodaDecor", null, 4, -1, -3).AddComponent<ZSpinOnPlay>().velocidade = 60;
-		Obj("nuvem2", null, 3, 5, -8).AddComponent<deslocaZ>().velocidade = -0.2f;
+		Obj("engrenagem", null, 1.5f, 1, -3).AddComponent<XSpinConstant>().velocidade = 90;
+		Obj("piao", null, -1.5f, -1, -3).AddComponent<YSpinOnFire>().velocidade = 90;
+		Obj("rodaDecor", null, 2, -1, -3).AddComponent<ZSpinOnPlay>().velocidade = 60;
+		Obj("nuvem2", null, 1, 5, -8).AddComponent<deslocaZ>().velocidade = -0.2f;
 		Obj("pivo", null, 0, 0, -3).AddComponent<giradorPivotPlayer>().veloY = 0.01f;
-		Obj("moinho", null, -6, 2, -4).AddComponent<giradorUniversalLocal>();
+		Obj("moinho", null, -2.2f, 2, -4).AddComponent<giradorUniversalLocal>();
 
 		var tecla = Obj("tecla", null, -2, -1, -2);
 		var xilo = tecla.AddComponent<teclaXilo>();
