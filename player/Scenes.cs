@@ -64,12 +64,12 @@ public static partial class Scenes
 		var adControl = Obj("AdControl");
 		var ad = adControl.AddComponent<AdControl>();
 		var panel = Obj("panelAd", adControl, tag: "adsystem");
-		ad.botaoStart = UiButton("botaoStart", panel, 360, 200, ad.BotaoStart);
-		ad.botaoAnuncio = UiButton("botaoAnuncio", panel, 360, 420, ad.MostraAnuncio);
+		ad.botaoStart = UiButton("botaoStart", panel, 360, 520, ad.BotaoStart);
+		ad.botaoAnuncio = UiButton("botaoAnuncio", panel, 160, 520, ad.MostraAnuncio);
 		ad.textAnuncio = ad.botaoAnuncio.AddComponent<Text>();
-		ad.botaoInvencivel = UiButton("botaoInvencivel", panel, 360, 640, ad.BotaoInvencivel);
+		ad.botaoInvencivel = UiButton("botaoInvencivel", panel, 560, 520, ad.BotaoInvencivel);
 		ad.botaoInvencivel.AddComponent<Image>();
-		Obj("textInvencivel", ad.botaoInvencivel, 360, 640).AddComponent<Text>();
+		Obj("textInvencivel", ad.botaoInvencivel, 560, 520).AddComponent<Text>();
 		ad.txtInvencivel = new Sprite();
 
 		if (!Debug) return;
@@ -120,7 +120,8 @@ public static partial class Scenes
 		config.quadrado = Tex("quadrado");
 		config.botaoMusica = Obj("botaoMusica", menu.painelConfig, -1, 1.2f, -1);
 		config.botaoControl = Obj("botaoControl", menu.painelConfig, -1, 0, -1);
-		config.botaoReset = Obj("botaoReset", menu.painelConfig, -1, -1.2f, -1);
+		// Below the reset dialog: a press on the toggle must not land on the dialog's Y E S, drawn that frame.
+		config.botaoReset = Obj("botaoReset", menu.painelConfig, -1, -2.4f, -1);
 		foreach (var toggle in new[] { config.botaoMusica, config.botaoControl, config.botaoReset })
 		{
 			toggle.transform.localScale = new Vector3(0.5f, 0.5f, 0.1f);
