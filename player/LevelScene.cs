@@ -5,9 +5,9 @@
 // Layout: a side view. The rider stands at the origin facing +X; his wheel rolls him along X (holding
 // gives direcao -1 and rolls him toward -X). The main camera looks along -Z from z = +10 (so -X is the
 // screen's right: holding rides right), orthographic, 10 m tall and 5.6 m wide. The track lies on
-// y = 0, z = 0: a fixed obstacle at x = -7 and an edge at x = -10; an edge at x = +10, and an obstacle
-// that starts at x = +14 and comes at the rider at 0.3 m/s (x = +5 when a 30 s clock ends). Décor
-// stands behind the track (z < 0) without colliders.
+// y = 0, z = 0: a fixed obstacle at x = -7 and an edge at x = -10; an edge at x = +16 (room to pass
+// 90 rpm and slow down again), and an obstacle that starts at x = +20 and comes at the rider at 0.3 m/s
+// (x = +11 when a 30 s clock ends). Décor stands behind the track (z < 0) without colliders.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -105,10 +105,10 @@ public static partial class Scenes
 
 		// The track. Invencible turns off the colliders of the inimigos, not of the objects named borda.
 		var obstaculo = Box(Obj("obstaculo", null, -7, 0, 0, "inimigo"), 1, 1.5f, 1);
-		var obstaculoMovel = Box(Obj("obstaculoMovel", null, 14, 0, 0, "inimigo"), 1, 1.5f, 1);
+		var obstaculoMovel = Box(Obj("obstaculoMovel", null, 20, 0, 0, "inimigo"), 1, 1.5f, 1);
 		obstaculoMovel.AddComponent<deslocaX>().velocidade = -0.3f;
 		var bordaTras = Box(Obj("borda", null, -10, 0, 0, "borda"), 1, 10, 4);
-		var bordaFrente = Box(Obj("borda", null, 10, 0, 0, "borda"), 1, 10, 4);
+		var bordaFrente = Box(Obj("borda", null, 16, 0, 0, "borda"), 1, 10, 4);
 
 		// The fan's spin pushes the wheel by 3% of it: 2 to 10 degrees/s by level, one way in odd
 		// worlds and the other in even ones (0.06 to 0.3 of torque, a drift under 3 m in 30 s).

@@ -228,8 +228,9 @@ namespace UnityEngine
 
         static void Broadcast(string message)
         {
-            foreach (MonoBehaviour mb in AllBehaviours())
-                if (mb.liveEnabled && mb.started && !mb.destroyed) Send(mb, message);
+            // Behaviours enabled during this pass get the message from the next pass on.
+            foreach (MonoBehaviour mb in AllBehaviours().FindAll(b => b.liveEnabled && b.started))
+                if (mb.liveEnabled && !mb.destroyed) Send(mb, message);
         }
 
         // ---- messages ----
