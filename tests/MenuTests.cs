@@ -8,8 +8,8 @@ public class MenuTests
 {
 	static Game Menu(params string[] prefs)
 	{
-		var game = new Game("START", false, prefs);
-		game.Run("wait 1", "tap", "wait 4");
+		var game = new Game("START", false, prefs).ToMenu();
+		game.Run("wait 1");
 		return game;
 	}
 

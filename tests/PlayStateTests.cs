@@ -9,12 +9,7 @@ public class PlayStateTests
 {
 	const string OneFrame = "wait 0.0167";
 
-	static Game Menu(params string[] prefs)
-	{
-		var game = new Game("START", false, prefs);
-		game.Run("wait 1", "tap", "wait 3");
-		return game;
-	}
+	static Game Menu(params string[] prefs) => new Game("START", false, prefs).ToMenu();
 
 	static GameObject[] Named(string name) => Engine.Objects.Where(o => o.name == name).ToArray();
 
@@ -28,11 +23,7 @@ public class PlayStateTests
 
 	static string[] Pngs(Game game) => Directory.GetFiles(game.DataDir, "*.png", SearchOption.AllDirectories);
 
-	// A steady rider: hold and release 0.2 s each (26 frames a cycle).
-	static void Ride(Game game, int cycles)
-	{
-		for (int i = 0; i < cycles; i++) game.Run("hold", "wait 0.2", "release", "wait 0.2");
-	}
+	static void Ride(Game game, int cycles) => game.Run(Game.Ride(cycles * 0.4));
 
 	// Job 13 Pause
 	[Fact]
@@ -203,7 +194,7 @@ public class PlayStateTests
 		float tempo = clock.tempo;
 		Ride(game, 5);
 		Assert.Equal(0.75f, Time.timeScale);
-		Assert.InRange(tempo - clock.tempo, 1.58f, 1.67f);
+		Assert.InRange(tempo - clock.tempo, 1.45f, 1.55f);
 
 		Assert.Contains("scene LEVEL", game.Run("key Escape", "wait 0.1", "click Y E S"));
 		game.Run("pref Dificuldade 2", "wait 1", "click M1L3", "wait 1", "click botaoStart");
@@ -213,7 +204,7 @@ public class PlayStateTests
 		tempo = clock.tempo;
 		Ride(game, 5);
 		Assert.Equal(1.2f, Time.timeScale);
-		Assert.InRange(tempo - clock.tempo, 2.55f, 2.65f);
+		Assert.InRange(tempo - clock.tempo, 2.35f, 2.45f);
 
 		game.Run("key Escape", "wait 0.1", "click N O");
 		Assert.Equal("true", Game.Pref("jogando"));

@@ -9,20 +9,16 @@ public class RideTests
 	// Through START and the menu into the level, start pressed within the intro card, the card over.
 	static Game Level(string level, bool debug = false, params string[] prefs)
 	{
-		var game = new Game("START", debug, prefs);
-		game.Run("wait 1", "tap", "wait 3", "click " + level, "wait 1", "click botaoStart", "wait 1.2");
+		var game = new Game("START", debug, prefs).ToMenu();
+		game.Run("click " + level, "wait 1", "click botaoStart", "wait 1.2");
 		return game;
 	}
-
-	// A steady rider: hold and release every 0.2 s keeps the wheel under 30 rpm.
-	static string[] Ride(double seconds) =>
-		Enumerable.Repeat(new[] { "hold", "wait 0.18", "release", "wait 0.18" }, (int)Math.Round(seconds / 0.4)).SelectMany(c => c).ToArray();
 
 	// Rides out the level's 30 s; the result window opens about 4 s later, time running at 0.1.
 	static Game Finish(string level, bool debug, params string[] prefs)
 	{
 		var game = Level(level, debug, prefs);
-		game.Run(Ride(30.8));
+		game.Run(Game.Ride(30.8));
 		return game;
 	}
 
@@ -36,8 +32,7 @@ public class RideTests
 	[Fact]
 	public void LevelStartShowsCardThenStartsOnTap()
 	{
-		var game = new Game();
-		game.Run("wait 1", "tap", "wait 3");
+		var game = new Game().ToMenu();
 		string card = game.Run("click M2L4", "wait 1");
 		Assert.Contains("scene M2L4", card);
 		Assert.Contains("gui box \"4\" @180,460\ngui box \"2\" @180,460", card);
@@ -140,11 +135,11 @@ public class RideTests
 		var clock = Game.Get<Relogio>("ponteiro");
 		var tick = Game.Get<AudioSource>("ponteiro");
 		Assert.Equal(30f, clock.tempo);
-		game.Run(Ride(27.6));
+		game.Run(Game.Ride(27.6));
 		Assert.InRange(clock.tempo, 2, 3);
 		Assert.True(tick.isPlaying);
 		Assert.Null(Game.Pref("M1L2"));
-		game.Run(Ride(3.2));
+		game.Run(Game.Ride(3.2));
 		Assert.Equal("completo", Game.Pref("M1L2"));
 		Assert.Equal("levelComplete", Jogando);
 		Assert.Null(Game.Pref("MundoConquistado"));
@@ -163,7 +158,7 @@ public class RideTests
 		game.Run("wait 2.5");
 		Assert.Equal(0, score.claps);
 		int points = int.Parse(Game.Pref("pontosTotais"));
-		string output = game.Run(Ride(6.8));
+		string output = game.Run(Game.Ride(6.8));
 		Assert.Equal(3, score.claps);
 		Assert.Equal("1", Game.Pref("EstadoBracos"));
 		Assert.True(applause.isPlaying);

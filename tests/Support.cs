@@ -31,6 +31,17 @@ public sealed class Game
 		return output.ToString();
 	}
 
+	/// <summary>Boots START and taps through the title to the menu.</summary>
+	public Game ToMenu()
+	{
+		Run("wait 1", "tap", "wait 3");
+		return this;
+	}
+
+	/// <summary>A steady rider: hold and release every 0.2 s keeps the wheel under 30 rpm.</summary>
+	public static string[] Ride(double seconds) =>
+		Enumerable.Repeat(new[] { "hold", "wait 0.18", "release", "wait 0.18" }, (int)Math.Round(seconds / 0.4)).SelectMany(c => c).ToArray();
+
 	public static string Pref(string key) => Engine.Prefs.FirstOrDefault(p => p.Key == key).Value;
 	public static GameObject Find(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
 	public static T Get<T>(string name) where T : Component => (T)Find(name).GetComponent(typeof(T));

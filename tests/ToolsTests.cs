@@ -43,8 +43,7 @@ public class ToolsTests
 	[Fact]
 	public void ScreenshotUpload()
 	{
-		var game = new Game(debug: true);
-		game.Run("wait 1", "tap", "wait 3");
+		var game = new Game(debug: true).ToMenu();
 		string log = Upload(game, "M1L2");
 		Assert.Contains("log Connection refused", log);
 		Assert.DoesNotContain("Finished Uploading Screenshot", log);
@@ -63,8 +62,8 @@ public class ToolsTests
 	[Fact]
 	public void DecorMovesByItsRule()
 	{
-		var game = new Game();
-		game.Run("wait 1", "tap", "wait 3", "click M1L2", "wait 0.5");
+		var game = new Game().ToMenu();
+		game.Run("click M1L2", "wait 0.5");
 		Moves(Always, true, () => Moves(OnFire.Concat(OnPlay).ToArray(), false, () => game.Run("wait 0.4")));
 		Moves(OnFire, true, () => Moves(OnPlay, false, () => game.Run("click botaoStart", "wait 2.5")));
 		Assert.Equal("start", Game.Pref("jogando"));
@@ -84,8 +83,8 @@ public class ToolsTests
 	[Fact]
 	public void PhotosAndDeveloperTools()
 	{
-		var game = new Game(debug: true);
-		game.Run("wait 1", "tap", "wait 3", "click M1L2");
+		var game = new Game(debug: true).ToMenu();
+		game.Run("click M1L2");
 		string screen = game.Run("wait 0.5");
 		Assert.Contains("ui texto \"start\"", screen);
 		Assert.Contains("ui texto2 \"0\"", screen);
