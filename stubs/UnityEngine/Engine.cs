@@ -39,7 +39,6 @@ namespace UnityEngine
         public static IReadOnlyList<GuiItem> Gui => lastGui;
         public static IReadOnlyList<GameObject> Objects => objects.ToArray();
         public static IEnumerable<KeyValuePair<string, string>> Prefs => PlayerPrefs.Entries();
-        public static RuntimePlatform Platform { get; set; } = RuntimePlatform.Android;
 
         public static void Press(float x, float y) => Input.Queue(Input.Kind.Press, x, y);
         public static void MoveTo(float x, float y) => Input.Queue(Input.Kind.Move, x, y);
@@ -450,7 +449,7 @@ namespace UnityEngine
     {
         public static string loadedLevelName => Engine.loadedLevelName;
         public static int loadedLevel => Engine.loadedLevel;
-        public static RuntimePlatform platform => Engine.Platform;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
 
         public static void LoadLevel(int index)
         {

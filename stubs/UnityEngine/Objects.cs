@@ -236,8 +236,6 @@ namespace UnityEngine
                 Engine.SyncTree(go);
             }
         }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void Translate(float x, float y, float z) => Translate(x, y, z, Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) =>

@@ -86,7 +86,7 @@ namespace UnityEngine
         internal readonly byte[] pixels;   // RGBA, row 0 at the bottom, as Unity's textures
 
         public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height, false) { }
-        public Texture2D(int width, int height) : this(width, height, true) { }
+        internal Texture2D(int width, int height) : this(width, height, true) { }
 
         Texture2D(int width, int height, bool alpha)
         {
