@@ -81,6 +81,7 @@ public partial class PlayerController : MonoBehaviour {
 			Sons();
 			if(((StartGUI)GetComponent(typeof(StartGUI))).firstStart == false){
 				((StartGUI)GetComponent(typeof(StartGUI))).enabled = false;
+				firstStart = false;
 			}
 		}
 		

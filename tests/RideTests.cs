@@ -40,10 +40,10 @@ public class RideTests
 		var tracks = Game.Get<SonsTrilha>("trilha");
 		Assert.False(controller.enabled);
 		Assert.True(tracks.somStartLevel.isPlaying);
-		game.Run("click botaoStart");
+		// Start is clicked after the card has ended.
+		Assert.DoesNotContain("gui box \"4\"", game.Run("wait 1.2"));
+		game.Run("click botaoStart", "wait 0.5");
 		Assert.True(controller.enabled);
-		string after = game.Run("wait 1.2");
-		Assert.DoesNotContain("gui box \"4\"", after);
 		Assert.Equal("start", Jogando);
 		Assert.False(tracks.somDurante.isPlaying || tracks.somBatida.isPlaying);
 		game.Run("tap");
