@@ -140,5 +140,6 @@ public static partial class Scenes
 		var here = Obj("StartHere").AddComponent<StartHere>();
 		here.starthere = Obj("starthere", here.gameObject, -2.2f, 2.2f);
 		menu.botaoLock = Obj("botaoLock", startObject, 0, -4);
+		Obj("SituacaoJogando").AddComponent<SituacaoJogando>();
 	}
 }

@@ -55,6 +55,8 @@ public class PlayStateTests
 		Assert.Equal("pause", Game.Pref("jogando"));
 		Assert.Contains("scene LEVEL", game.Run("click Y E S"));
 		Assert.Equal("true", Game.Pref("jogando"));
+		game.Run("wait 0.1");
+		Assert.Equal(1f, Time.timeScale);
 
 		game.Run("wait 1", "click M1L2", "wait 1", "click botaoStart", "tap", "key Escape", "wait 0.1");
 		Assert.Equal("pause", Game.Pref("jogando"));
