@@ -1,6 +1,6 @@
 // The level scenes M1L1..M5L5, one builder for all: the rider with his parts, the main camera with its
 // screens, the clock, the track (obstacles tagged inimigo, edges tagged borda), the fan and one of each
-// décor mover; M1L1 adds the tutorial, M5L5 the ending, --debug the developer tools.
+// décor mover; M1L1 adds the tutorial, every level the ending, --debug the developer tools.
 //
 // Layout: a side view. The rider stands at the origin facing +X; his wheel rolls him along X (holding
 // gives direcao -1 and rolls him toward -X). The main camera looks along -Z from z = +10 (so -X is the
@@ -244,28 +244,25 @@ public static partial class Scenes
 			flechas.SetActive(false);
 		}
 
-		if (name == "M5L5")
-		{
-			// The ending: the stage lights up under the rider and the stars come out; the moving
-			// obstacle is swept off and the clock removed.
-			var final = Obj("final", null, 0, 0, -5, "final");
-			var ending = final.AddComponent<FinalJogo>();
-			ending.enabled = false;
-			final.AddComponent<AudioSource>(); // shutter
-			ending.fundo = fundo;
-			ending.obstaculo = obstaculoMovel;
-			ending.relogio = relogio;
-			ending.player = player;
-			ending.exit = new GUISkin();
-			ending.finish = new GUISkin();
-			ending.photoIcon = Tex("photoIcon");
-			ending.palco = Obj("palco", final, 0, -1.5f, -5);
-			Rend(ending.palco, "palco");
-			ending.palco.SetActive(false);
-			ending.estrelas = Obj("estrelas", final, 0, 4, -6);
-			Rend(ending.estrelas, "estrelas");
-			ending.estrelas.SetActive(false);
-		}
+		// The ending, in every level (world 5 may be conquered in any of them): the stage lights up
+		// under the rider and the stars come out; the moving obstacle is swept off and the clock removed.
+		var final = Obj("final", null, 0, 0, -5, "final");
+		var ending = final.AddComponent<FinalJogo>();
+		ending.enabled = false;
+		final.AddComponent<AudioSource>(); // shutter
+		ending.fundo = fundo;
+		ending.obstaculo = obstaculoMovel;
+		ending.relogio = relogio;
+		ending.player = player;
+		ending.exit = new GUISkin();
+		ending.finish = new GUISkin();
+		ending.photoIcon = Tex("photoIcon");
+		ending.palco = Obj("palco", final, 0, -1.5f, -5);
+		Rend(ending.palco, "palco");
+		ending.palco.SetActive(false);
+		ending.estrelas = Obj("estrelas", final, 0, 4, -6);
+		Rend(ending.estrelas, "estrelas");
+		ending.estrelas.SetActive(false);
 
 		if (Debug)
 		{

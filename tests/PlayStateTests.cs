@@ -160,8 +160,9 @@ public class PlayStateTests
 	[Fact]
 	public void EndingRunsFinalSequenceThenCredits()
 	{
-		var game = Menu("M5L1", "completo", "M5L2", "completo", "M5L3", "completo", "M5L4", "completo", "MundoConquistado", "4");
-		game.Run("click M5L5", "wait 1", "click botaoStart");
+		// The game is finished in a level other than M5L5.
+		var game = Menu("M5L1", "completo", "M5L2", "completo", "M5L4", "completo", "M5L5", "completo", "MundoConquistado", "4");
+		game.Run("click M5L3", "wait 1", "click botaoStart");
 		Ride(game, 5);
 		for (int i = 0; i < 90 && Game.Pref("jogando") == "true"; i++) Ride(game, 1);
 		Assert.Equal("mundoComplete", Game.Pref("jogando"));
