@@ -292,7 +292,7 @@ public static partial class Scenes
 	static void Decor(WheelCollider wheel, GameObject player)
 	{
 		var canhao = Obj("canhao", null, -2, 1, -3);
-		Anim(canhao, "tiro", 1f);
+		Anim(canhao, "tiro", 1f).clip.wrapMode = WrapMode.Once;
 		var ciclos = canhao.AddComponent<AnimacaoCiclosFixos>();
 		ciclos.velocidade = 1;
 		ciclos.tempoDisparo = 1;

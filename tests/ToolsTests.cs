@@ -8,7 +8,7 @@ using Xunit;
 public class ToolsTests
 {
 	static readonly string[] Always = { "engrenagem", "carrinho", "pendulo" };
-	static readonly string[] OnFire = { "cortina", "piao", "plataforma", "tecla", "canhao", "cachoeira" };
+	static readonly string[] OnFire = { "cortina", "piao", "plataforma", "tecla", "cachoeira" };
 	static readonly string[] OnPlay = { "nuvem", "catavento", "holofote", "peixe", "passaro", "rodaDecor", "nuvem2", "moinho",
 		"ventilador", "bandeira", "obstaculoMovel", "rodaGigante", "cuba", "pivo", "sino" };
 
@@ -65,11 +65,24 @@ public class ToolsTests
 		var game = new Game().ToMenu();
 		game.Run("click M1L2", "wait 0.5");
 		Moves(Always, true, () => Moves(OnFire.Concat(OnPlay).ToArray(), false, () => game.Run("wait 0.4")));
-		Moves(OnFire, true, () => Moves(OnPlay, false, () => game.Run("click botaoStart", "wait 2.5")));
+		// The cannon shoots 1 s after the first press, then every 3 s; each shot plays once.
+		var tiro = Game.Get<Animation>("canhao")["tiro"];
+		Moves(OnFire, true, () => Moves(OnPlay, false, () =>
+		{
+			game.Run("click botaoStart", "wait 1.5");
+			Assert.InRange(tiro.time, 0.3f, 0.7f);
+			game.Run("wait 1");
+		}));
+		Assert.Equal(0f, tiro.time);
 		Assert.Equal("start", Game.Pref("jogando"));
 		Assert.Equal(1, Game.Get<Animation>("pendulo")["pendulo"].speed);
 		Assert.NotNull(Game.Get<Animation>("corpo")["Final"]);
-		Moves(OnPlay, true, () => game.Run("tap", "hold", "wait 0.9", "release", "wait 2.6"));
+		Moves(OnPlay, true, () =>
+		{
+			game.Run("tap", "hold", "wait 0.9", "release", "wait 1.1");
+			Assert.InRange(tiro.time, 0.3f, 0.7f);
+			game.Run("wait 1.5");
+		});
 		Assert.True(Game.Get<Animation>("pendulo")["pendulo"].speed > 1);
 		Vector3 rider = Game.Find("Player").transform.position, body = Game.Find("corpo").transform.position;
 		Assert.True(rider.x > 2);

@@ -9,6 +9,7 @@ namespace UnityEngine
     {
         public AnimationClip(string name, float length) { this.name = name; this.length = length; }
         public float length { get; }
+        public WrapMode wrapMode { get; set; }
     }
 
     public class AnimationState
@@ -111,7 +112,8 @@ namespace UnityEngine
             return copy;
         }
 
-        // Each frame a playing state's time moves by speed x deltaTime, with no wrap and no clamp.
+        // Each frame a playing state's time moves by speed x deltaTime, with no wrap and no clamp;
+        // only a play-once clip's state stops at its length and goes back to time 0.
         internal static void StepAll(float dt)
         {
             foreach (GameObject g in Engine.objects.ToArray())
@@ -120,7 +122,11 @@ namespace UnityEngine
                 foreach (Component c in g.components)
                     if (c is Animation a && a.enabled && !a.destroyed)
                         foreach (AnimationState s in a.states)
-                            if (s.playing) s.time += s.speed * dt;
+                            if (s.playing)
+                            {
+                                s.time += s.speed * dt;
+                                if (s.clip?.wrapMode == WrapMode.Once && s.time >= s.length) { s.playing = false; s.time = 0f; }
+                            }
             }
         }
     }

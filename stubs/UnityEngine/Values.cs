@@ -215,6 +215,7 @@ namespace UnityEngine
     public enum CollisionDetectionMode { Continuous = 1 }
     public enum RigidbodyConstraints { None = 0 }
     public enum AnimationBlendMode { Blend = 0 }
+    public enum WrapMode { Once = 1 }
     public enum TextureFormat { RGB24 = 3 }
     public enum TextAnchor { UpperLeft = 0, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5 }
     public enum FontStyle { Normal = 0, Bold = 1 }
