@@ -68,8 +68,7 @@ public class AdControl : MonoBehaviour {
 		options.pause = true;
 		options.resultCallback = HandleShowResult;
 		
-		// This check is always true, so the else branch never runs.
-		if(typeof(Advertisement) != null){
+		if(Advertisement.isReady()){
 			Advertisement.Show(null,options);
 			print("clicou yiiiii");
 			

@@ -12,8 +12,7 @@ public class BotaoFoto : MonoBehaviour {
 	public Texture2D photoIcon;
 
 	public virtual void  OnEnable (){
-		// This subscription is never removed, so re-enabling the object adds ScreenshotSaved to
-		// the event again.
+		// OnDisable removes this subscription, so each enabling adds ScreenshotSaved once.
 		ScreenshotManager.ScreenshotFinishedSaving += ScreenshotSaved;
 		
 		savedScreenshot = false;
@@ -56,6 +55,10 @@ public class BotaoFoto : MonoBehaviour {
 		Debug.Log ("screenshot finished saving");
 		
 		savedScreenshot = true;
+	}
+	
+	public virtual void  OnDisable (){
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
 	}
 	
 	public virtual void  Main (){}

@@ -120,4 +120,8 @@ public class FinalJogo : MonoBehaviour {
 		savedScreenshot = true;
 	}
 
+	public virtual void OnDestroy() {
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
+	}
+
 }

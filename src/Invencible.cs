@@ -56,7 +56,7 @@ public class Invencible : MonoBehaviour
 			TexturaOn();
 			invincibleTimer = invincibleTimer + (1 * Time.deltaTime);
 			// During the last second the texture blinks, with each cycle shorter than the one
-			// before.
+			// before; the rate goes back to 0.1 when the power ends.
 			if(invincibleTimer > 4 && invincibleTimer < 5)
 			{
 				if(blinkTimer < blinkrate)
@@ -72,8 +72,6 @@ public class Invencible : MonoBehaviour
 				else
 				{
 					blinkTimer = 0;
-					// blinkrate is never reset, so later uses of the power start from the
-					// shortened rate.
 					blinkrate /= 1.5f;
 				
 				}
@@ -84,6 +82,7 @@ public class Invencible : MonoBehaviour
 				TexturaOff();
 				LigaInimigos();
 				invincibleTimer = 0;
+				blinkrate = 0.1f;
 				((Text)botaoInvencible.GetComponentInChildren(typeof(Text))).text = string.Empty;
 				((Image)botaoInvencible.GetComponent(typeof(Image))).enabled = false;
 			}

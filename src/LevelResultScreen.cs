@@ -220,12 +220,17 @@ public class LevelResultScreen : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Called through the ScreenshotManager event. The event is never unsubscribed in this class.
+	/// Called through the ScreenshotManager event until the screen is destroyed.
 	/// </summary>
 	virtual public void ScreenshotSaved ()
 	{
 		Debug.Log("screenshot finished saving");
 		savedScreenshot = true;
+	}
+
+	public virtual void OnDestroy ()
+	{
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
 	}
 
 	public virtual void WaterMark ()

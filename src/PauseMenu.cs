@@ -37,8 +37,7 @@ public class PauseMenu : MonoBehaviour {
 				script =(SonsTrilha) GameObject.FindGameObjectWithTag("trilha").GetComponent(typeof(SonsTrilha));
 		scriptControlador = (PlayerController)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(PlayerController));
 		((PlayerController)GameObject.FindGameObjectWithTag("Player").GetComponent(typeof(PlayerController))).somMonociclo.Stop();
-			// The handler is added on every Start, so each PauseMenu instance that starts gets
-			// ScreenshotSaved called.
+			// Each PauseMenu instance that starts gets ScreenshotSaved called until it is destroyed.
 			ScreenshotManager.ScreenshotFinishedSaving += ScreenshotSaved;
 		Component[] audios = this.GetComponents(typeof(AudioSource));
 			// Expects at least two AudioSources on this object: the first is the pause sound, the
@@ -156,6 +155,10 @@ public class PauseMenu : MonoBehaviour {
 	public virtual void ScreenshotSaved(){
 		Debug.Log("screenshot finished saving");
 		savedScreenshot = true;
+	}
+
+	public virtual void OnDestroy(){
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
 	}
 
 	/// <summary>

@@ -42,15 +42,12 @@ public class PhotoWindow : MonoBehaviour {
 		GUI.skin.box.fontSize = Screen.width/10;
 		GUI.skin.box.padding.top = (int)((Screen.width*0.09f));
 		GUI.skin.box.normal.background = (Texture2D)quadrado;
-		// photo is true only on the frame the button reports a click and is cleared on every other
-		// OnGUI pass.
+		// photo is set when the button reports a click and is cleared by ScreenShot once the save
+		// has started.
 		if(GUI.Button(new Rect(Screen.width*0.25f, Screen.height*0.8f, Screen.width*0.5f, Screen.width*0.2f), photoIcon))
 		{
 			photo = true;
 		} 
-		else {
-			photo = false;	
-		}
 	}
 
 	public virtual void ScreenShot()

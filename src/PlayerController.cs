@@ -91,8 +91,7 @@ public partial class PlayerController : MonoBehaviour {
 		// Crashes are ignored once "jogando" marks a level or world as complete.
 		if(other.gameObject.tag == "inimigo" && PlayerPrefs.GetString("jogando") != "levelComplete" && PlayerPrefs.GetString("jogando") != "mundoComplete")
 		{
-			// A Quaternion of all zeros is passed as the rotation for the explosion.
-			GameObject b = (GameObject)GameObject.Instantiate(explosao,( other.contacts[0].point),new Quaternion(0,0,0,0));
+			GameObject b = (GameObject)GameObject.Instantiate(explosao,( other.contacts[0].point),Quaternion.identity);
 			ContatoFisico();
 			GameOver();
 			SomEspatifo();

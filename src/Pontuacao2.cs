@@ -137,8 +137,10 @@ public class Pontuacao2 : MonoBehaviour {
 			ii = 0;
 			iii = 0;
 			PlayerPrefs.SetInt("EstadoBracos", 0);
-			if(volAplauso > 0)
+			if(volAplauso > 0){
 				volAplauso -= 1*Time.deltaTime;
+				aplausos.audio.volume = volAplauso;
+			}
 			else
 				aplausos.audio.Stop();
 		}

@@ -29,8 +29,7 @@ public class Ranking : MonoBehaviour {
 		SomaKillsMundo("3");
 		SomaKillsMundo("4");
 		SomaKillsMundo("5");
-		// Subscribed on every Start and never removed, so a second instance or reload adds another
-		// handler.
+		// Subscribed on every Start and removed in OnDestroy.
 		ScreenshotManager.ScreenshotFinishedSaving += ScreenshotSaved;	
 	}
 	
@@ -205,6 +204,11 @@ PlayerPrefs.SetInt("mundo" + mundo + "c", PlayerPrefs.GetInt("M" + mundo + "L1c"
     {
         Debug.Log("screenshot finished saving");
 		savedScreenshot = true;
+    }
+
+	 public virtual void OnDestroy()
+    {
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
     }
 	
 	 /// <summary>

@@ -112,7 +112,8 @@ public class SpeedScoreDisplay : MonoBehaviour {
 	public virtual void PlacaTimer(Texture placa, int pontos){
 		// Each bonus shows for one second; the reset clears both flags, so a speed and a static
 		// bonus showing together share a single timer.
-		i = i + 1 * Time.deltaTime;
+		if(Event.current.type == EventType.Repaint)
+			i = i + 1 * Time.deltaTime;
 		if(i < 1){
 			Score(placa, pontos);
 			SomaPontos(pontos);

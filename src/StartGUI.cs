@@ -39,9 +39,9 @@ public class StartGUI : MonoBehaviour
         var verdade = true;
         if (firstStart == verdade)
         {
-            // OnGUI may run several times a frame, so the timer advances more than once per frame
-            // and the card can end before two seconds.
-            i = (i + 1 * Time.deltaTime);
+            // OnGUI may run several times a frame, so the timer advances in the repaint pass only.
+            if (Event.current.type == EventType.Repaint)
+                i = (i + 1 * Time.deltaTime);
             if (Application.loadedLevelName != "M1L1")
             {
                 Recadao(recadao1, recadao2);

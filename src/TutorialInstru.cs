@@ -51,8 +51,6 @@ public class TutorialInstru : MonoBehaviour
         {
             if (etapa == 0)
             {
-                // AlphaClock adds elapsed real time every GUI call, so alpha speeds up and can
-                // overshoot 1.
                 AlphaClock(0.1f);
                 GUI.color = new Color(1, 1, 1, alpha);
                 // Written on every GUI call, so SituacaoJogando keeps normal speed during step 0.
@@ -165,14 +163,14 @@ public class TutorialInstru : MonoBehaviour
     }
 
     /// <summary>
-    /// Grows alpha by velo times real seconds since the last tap; for example, 0.1 after 2 s adds
-    /// 0.2 per call.
+    /// Sets alpha to velo times real seconds since the last tap; for example, 0.1 after 2 s gives
+    /// 0.2.
     /// </summary>
     public virtual void AlphaClock(Single velo)
     {
         if (alpha < 1)
         {
-            alpha += velo * (Time.realtimeSinceStartup - timeInicio);
+            alpha = Mathf.Clamp01(velo * (Time.realtimeSinceStartup - timeInicio));
         }
     }
 

@@ -203,16 +203,15 @@ public class start : MonoBehaviour
     }
 
     /// <summary>
-    /// Creates a lock entry for a level that has none. If an entry already exists and level L(y-1)
-    /// of world M(x-1) is "completo", it becomes "incompleto". For x = 1 or y = 1 the checked key
-    /// has a 0 in it.
+    /// Creates a lock entry for a level that has none. A locked level becomes "incompleto" once the
+    /// level before it is "completo": L(y-1) of the same world, or L5 of world M(x-1) for y = 1.
     /// </summary>
     public virtual void SetIncompleto(int x, int y)
     {
         if (!PlayerPrefs.HasKey("M" + x + "L" + y))
             Lock("M" + x + "L" + y);
         else
-            if (PlayerPrefs.GetString("M" + (x - 1) + "L" + (y - 1)) == "completo")
+            if (PlayerPrefs.GetString("M" + x + "L" + y) == "lock" && PlayerPrefs.GetString(y > 1 ? "M" + x + "L" + (y - 1) : "M" + (x - 1) + "L5") == "completo")
                 UnLock("M" + x + "L" + y);
     }
 

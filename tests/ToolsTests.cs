@@ -104,7 +104,10 @@ public class ToolsTests
 		Assert.Contains("ui texto3 \"controlador off\"", screen);
 		Assert.Contains("gui label \"saved to gallery\"", game.Run("tap 360 352", "wait 0.1"));
 		Png(game, "Bamba/Bamba-1.png");
-		game.Run("click photoIcon", "wait 0.1");
+		// Unity runs OnGUI again in the click's frame (its repaint pass); the click still saves.
+		game.Run("hold 360 184");
+		Game.Get<PhotoWindow>("photoWindow").OnGUI();
+		game.Run("release", "wait 0.1");
 		Png(game, "BambaCapture/Bamba-1.png");
 		Assert.Contains("gui label \"2\" @0,0", game.Run("key E", "wait 0.1"));
 		Png(game, "ScreenshotApp/MyScreenshot-1.png");

@@ -1,5 +1,6 @@
-// Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): no ads are shown; Show reports at
-// once, Finished once Initialize ran, else Failed. Also the empty UnityEngine.SocialPlatforms namespace.
+// Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): no ads are shown; an ad is ready
+// once Initialize ran; Show reports at once, Finished once Initialize ran, else Failed. Also the empty
+// UnityEngine.SocialPlatforms namespace.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -20,6 +21,8 @@ namespace UnityEngine.Advertisements
             Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
 
         public static void Initialize(string appId, bool testMode) => initialized = true;
+
+        public static bool isReady(string zoneId = null) => initialized;
 
         public static void Show(string zoneId, ShowOptions options) =>
             options?.resultCallback?.Invoke(initialized ? ShowResult.Finished : ShowResult.Failed);

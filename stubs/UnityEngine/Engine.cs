@@ -353,12 +353,19 @@ namespace UnityEngine
                 else if (o is Transform) Log("Can't destroy Transform component of '" + o.name + "'.");
                 else if (o is Component c)
                 {
-                    if (c is MonoBehaviour mb && mb.liveEnabled) { mb.liveEnabled = false; Send(mb, "OnDisable"); }
+                    if (c is MonoBehaviour mb) Retire(mb);
                     c.destroyed = true;
                     c.go?.components.Remove(c);
                 }
                 else o.destroyed = true;
             }
+        }
+
+        // OnDisable goes to an enabled behaviour, then OnDestroy to one that has had Awake.
+        static void Retire(MonoBehaviour mb)
+        {
+            if (mb.liveEnabled) { mb.liveEnabled = false; Send(mb, "OnDisable"); }
+            if (mb.awoken) Send(mb, "OnDestroy");
         }
 
         static void DestroyNow(GameObject g)
@@ -367,7 +374,7 @@ namespace UnityEngine
             List<GameObject> tree = g.Tree();
             foreach (GameObject o in tree)
                 foreach (Component c in o.components.ToArray())
-                    if (c is MonoBehaviour mb && mb.liveEnabled) { mb.liveEnabled = false; Send(mb, "OnDisable"); }
+                    if (c is MonoBehaviour mb) Retire(mb);
             foreach (GameObject o in tree)
             {
                 o.destroyed = true;

@@ -56,6 +56,15 @@ namespace UnityEngine
         }
     }
 
+    // The host's one OnGUI pass a frame stands for Unity's repaint event.
+    public enum EventType { Repaint = 7 }
+
+    public class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type => EventType.Repaint;
+    }
+
     public class GUISkin : Object
     {
         public GUISkin() { }

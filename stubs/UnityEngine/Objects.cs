@@ -205,7 +205,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         internal Vector3 pos;
-        internal Quaternion rot = Quaternion.Identity;
+        internal Quaternion rot = Quaternion.identity;
         internal Vector3 scale = new Vector3(1f, 1f, 1f);
         internal Transform parentTr;
         internal readonly List<Transform> children = new List<Transform>();

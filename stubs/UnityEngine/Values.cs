@@ -50,7 +50,7 @@ namespace UnityEngine
         public float w => qw;
         internal float y => qy;
 
-        internal static Quaternion Identity => new Quaternion(0f, 0f, 0f, 1f);
+        public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
 
         internal static Quaternion AngleAxis(float degrees, Vector3 axis)
         {
@@ -82,7 +82,7 @@ namespace UnityEngine
         internal static Quaternion LookRotation(Vector3 dir, Vector3 up)
         {
             Vector3 f = dir.Normalized;
-            if (f.Length == 0f) return Identity;
+            if (f.Length == 0f) return identity;
             Vector3 r = Vector3.Cross(up, f).Normalized;
             if (r.Length == 0f) r = Vector3.Cross(new Vector3(0f, 0f, -1f), f).Normalized;   // looking straight up/down
             if (r.Length == 0f) r = Vector3.right;
@@ -198,7 +198,7 @@ namespace UnityEngine
             if (delta > 180f) delta -= 360f;
             return a + delta * Clamp01(t);
         }
-        internal static float Clamp01(float t) => t < 0f ? 0f : t > 1f ? 1f : t;
+        public static float Clamp01(float t) => t < 0f ? 0f : t > 1f ? 1f : t;
     }
 
     public static class Random
