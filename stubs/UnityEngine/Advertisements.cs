@@ -22,7 +22,7 @@ namespace UnityEngine.Advertisements
 
         public static void Initialize(string appId, bool testMode) => initialized = true;
 
-        public static bool isReady(string zoneId = null) => initialized;
+        public static bool isReady() => initialized;
 
         public static void Show(string zoneId, ShowOptions options) =>
             options?.resultCallback?.Invoke(initialized ? ShowResult.Finished : ShowResult.Failed);
