@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using Boo.Lang;
 
 [System.Serializable]
 public class AdControl : MonoBehaviour {

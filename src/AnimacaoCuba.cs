@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang;
 
 [System.Serializable]
 public class AnimacaoCuba : MonoBehaviour {

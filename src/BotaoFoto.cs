@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Boo.Lang;
 
 [System.Serializable]
 public class BotaoFoto : MonoBehaviour {

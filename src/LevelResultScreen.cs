@@ -1,10 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Random = UnityEngine.Random;
-using UnityEngine.SocialPlatforms;
-using Boo.Lang;
 
 [Serializable]
 public class LevelResultScreen : MonoBehaviour

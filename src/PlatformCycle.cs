@@ -1,6 +1,4 @@
 using System;
-using Random = UnityEngine.Random;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -15,14 +13,14 @@ public class PlatformCycle : MonoBehaviour
 	public float deslocaY;
 	private float i;	
 	private float timerTotal; 
-	private object posicaoInicial;
+	private float posicaoInicial;
 	
 	public virtual void Start ()
 	{
 		// Sequence: wait until timerComeco, sink until timerTotal, then rise and restart the
 		// cycle.
 		timerTotal = timerFica + timerComeco;
-		// The starting height is boxed and unboxed in Sobe as the limit to rise back to.
+		// The starting height is the limit Sobe rises back to.
 		posicaoInicial = transform.position.y;
 	}
 	
@@ -45,7 +43,7 @@ public class PlatformCycle : MonoBehaviour
 		}
 		else if(i > timerTotal)
 		{
-			Sobe(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(posicaoInicial),veloSobe);
+			Sobe(posicaoInicial,veloSobe);
 		}
 	}
 

@@ -1,6 +1,4 @@
 using System;
-using Random = UnityEngine.Random;
-using Boo.Lang;
 using UnityEngine;
 
 [Serializable]

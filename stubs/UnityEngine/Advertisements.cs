@@ -1,6 +1,5 @@
 // Stand-in for the Unity Ads plug-in (UnityEngine.Advertisements): no ads are shown; an ad is ready
-// once Initialize ran; Show reports at once, Finished once Initialize ran, else Failed. Also the empty
-// UnityEngine.SocialPlatforms namespace.
+// once Initialize ran; Show reports at once, Finished once Initialize ran, else Failed.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -28,12 +27,5 @@ namespace UnityEngine.Advertisements
             options?.resultCallback?.Invoke(initialized ? ShowResult.Finished : ShowResult.Failed);
 
         internal static void ResetState() => initialized = false;
-    }
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-    internal static class Placeholder
-    {
     }
 }
