@@ -112,7 +112,5 @@ public class AdControl : MonoBehaviour {
 		botaoAnuncio.SetActive(false);
 		botaoStart.SetActive(false);
 	}
-
-	public virtual void  Main (){}
 	
 }

@@ -14,6 +14,4 @@ public class AnimaComemora : MonoBehaviour {
 	public virtual void  Update (){
 	
 	}
-
-	public virtual void  Main (){}
 }

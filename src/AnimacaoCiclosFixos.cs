@@ -42,6 +42,4 @@ public class AnimacaoCiclosFixos : MonoBehaviour {
 		}
 	}
 
-	public virtual void  Main (){}
-
 }

@@ -19,6 +19,4 @@ public class AnimacaoCuba : MonoBehaviour {
 		else
 			animation["PendeCuba"].speed = 0;
 	}
-
-	public virtual void  Main (){}
 }

@@ -41,8 +41,4 @@ public class AnimationPlayer : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -56,8 +56,4 @@ public class ApertureAnimator : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

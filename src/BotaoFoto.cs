@@ -59,7 +59,5 @@ public class BotaoFoto : MonoBehaviour {
 	public virtual void  OnDisable (){
 		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
 	}
-	
-	public virtual void  Main (){}
 
 }

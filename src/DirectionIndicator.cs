@@ -64,8 +64,4 @@ public class DirectionIndicator : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

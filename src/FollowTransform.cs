@@ -18,6 +18,4 @@ public class FollowTransform : MonoBehaviour {
 		if (faceForward)
 			thisTransform.forward = targetTransform.forward;
 	}
-
-	public virtual void  Main (){}
 }

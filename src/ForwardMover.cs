@@ -20,8 +20,4 @@ public class ForwardMover : MonoBehaviour
             transform.Translate(velocidade * Time.deltaTime, 0, 0);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

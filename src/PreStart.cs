@@ -3,12 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class PreStart : MonoBehaviour {
 
-	public PreStart()
-	{
-	
-	}
-
-
 	public virtual void Start () {
 		// Stores the defaults and reloads LEVEL; the trilha, control and easy settings are written
 		// only if missing, so choices the player saved are kept.

@@ -85,8 +85,4 @@ public class SituacaoJogando : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

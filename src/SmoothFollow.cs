@@ -59,8 +59,4 @@ public class SmoothFollow : MonoBehaviour
         transform.position = newPosition;
         transform.LookAt(target);
     }
-
-    public virtual void Main()
-    {
-    }
 }

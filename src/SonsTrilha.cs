@@ -76,8 +76,4 @@ public class SonsTrilha : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

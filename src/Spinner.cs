@@ -16,8 +16,4 @@ public class Spinner : MonoBehaviour
             transform.Rotate(0, velocidade * Time.deltaTime, 0);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

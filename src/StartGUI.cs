@@ -73,8 +73,4 @@ public class StartGUI : MonoBehaviour
         GUI.Box(new Rect(Screen.width * 0.25f, (Screen.height - Screen.width * 0.5f) / 2, Screen.width * 0.5f, Screen.width * 0.5f), y);
         GUI.Label(new Rect(Screen.width * 0.45f, (Screen.height - Screen.width * 0.5f) / 2 + Screen.width * 0.25f, Screen.width * 0.1f, Screen.width * 0.02f), String.Empty);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -18,8 +18,4 @@ public class StartHere : MonoBehaviour
             starthere.SetActive(false);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

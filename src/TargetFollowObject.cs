@@ -21,8 +21,4 @@ public class TargetFollowObject : MonoBehaviour
             transform.Translate(0, fatorVertical * rpm * Time.deltaTime, 0);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

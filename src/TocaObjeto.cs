@@ -29,8 +29,4 @@ public class TocaObjeto : MonoBehaviour
             }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -38,8 +38,4 @@ public class ToqueCollider : MonoBehaviour
             print("tocou");
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

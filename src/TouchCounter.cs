@@ -26,8 +26,4 @@ public class TouchCounter : MonoBehaviour
     {
         GUI.Label(new Rect(0, 0, Screen.height * 0.1f, Screen.height * 0.1f), touchCount.ToString());
     }
-
-    public virtual void Main()
-    {
-    }
 }

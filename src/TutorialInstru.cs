@@ -173,8 +173,4 @@ public class TutorialInstru : MonoBehaviour
             alpha = Mathf.Clamp01(velo * (Time.realtimeSinceStartup - timeInicio));
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -19,8 +19,4 @@ public class Vento : MonoBehaviour
     {
         roda.motorTorque = (roda.motorTorque + ventoFavor * Time.deltaTime);
     }
-
-    public virtual void Main()
-    {
-    }
 }

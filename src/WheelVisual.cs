@@ -15,8 +15,4 @@ public class WheelVisual : MonoBehaviour
         transform.rotation = rodaCollider.transform.rotation * Quaternion.Euler(rotacao, rodaCollider.steerAngle, 0);
         rotacao = (rotacao + rodaCollider.rpm * 6 * Time.deltaTime);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -82,8 +82,4 @@ public class pause : MonoBehaviour
             somPause.Play();
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

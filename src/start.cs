@@ -529,8 +529,4 @@ public class start : MonoBehaviour
                 }
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
