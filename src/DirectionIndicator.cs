@@ -17,8 +17,8 @@ public class DirectionIndicator : MonoBehaviour
     {
         print(PlayerPrefs.GetString("jogando"));
         transform.rotation = Quaternion.Euler(0, 0, 0);
-        var _local_passageiro = player.GetComponent<PlayerController>();
-        if (_local_passageiro.direcao == 1)
+        var passageiro = player.GetComponent<PlayerController>();
+        if (passageiro.direcao == 1)
         {
             frente.SetActive(true);
             tras.SetActive(false);
@@ -26,7 +26,7 @@ public class DirectionIndicator : MonoBehaviour
         else
         {
             // Any other direcao value leaves both arrows as they were.
-            if (_local_passageiro.direcao == -1 || _local_passageiro.direcao == 0)
+            if (passageiro.direcao == -1 || passageiro.direcao == 0)
             {
                 frente.SetActive(false);
                 tras.SetActive(true);
@@ -46,21 +46,19 @@ public class DirectionIndicator : MonoBehaviour
         {
             // Fades both arrows at 0.05 alpha per second, so fully opaque arrows vanish in about
             // 20 seconds; alpha is not clamped and goes negative.
-            var _local_transparenciaIntro = frente.renderer.material.color.a - 0.05f * Time.deltaTime;
-            var _local_cor = frente.renderer.material.color;
-            var _local_valor_3 = _local_transparenciaIntro;
-            _local_cor.a = _local_valor_3;
-            frente.renderer.material.color = _local_cor;
-            var _local_transparenciaIntro2 = tras.renderer.material.color.a - 0.05f * Time.deltaTime;
-            var _local_cor2 = tras.renderer.material.color;
-            var _local_valor_7 = _local_transparenciaIntro2;
-            _local_cor2.a = _local_valor_7;
-            tras.renderer.material.color = _local_cor2;
+            var transparenciaIntro = frente.renderer.material.color.a - 0.05f * Time.deltaTime;
+            var cor = frente.renderer.material.color;
+            cor.a = transparenciaIntro;
+            frente.renderer.material.color = cor;
+            var transparenciaIntro2 = tras.renderer.material.color.a - 0.05f * Time.deltaTime;
+            var cor2 = tras.renderer.material.color;
+            cor2.a = transparenciaIntro2;
+            tras.renderer.material.color = cor2;
             // Torque climbs 0.7 per second up to about 20, so from 5 that takes roughly 21
             // seconds.
-            if (!(_local_passageiro.torque >= 20))
+            if (!(passageiro.torque >= 20))
             {
-                _local_passageiro.torque = (_local_passageiro.torque + 0.7f * Time.deltaTime);
+                passageiro.torque = (passageiro.torque + 0.7f * Time.deltaTime);
             }
         }
     }

@@ -53,10 +53,8 @@ public class FinalJogo : MonoBehaviour {
 		if(fundo.renderer.material.color == Color.black){
 			Destroy( relogio );
 			palco.SetActive(true );
-			var x = player.transform.position.x;
-			palco.transform.position = new Vector3(x,palco.transform.position.y,palco.transform.position.z);
-			var z = player.transform.position.z;
-			palco.transform.position = new Vector3(palco.transform.position.x,palco.transform.position.y,z);
+			palco.transform.position = new Vector3(player.transform.position.x,palco.transform.position.y,palco.transform.position.z);
+			palco.transform.position = new Vector3(palco.transform.position.x,palco.transform.position.y,player.transform.position.z);
 			mandaBala = true;	
 			// Uses last frame's endTimer, so the stage colour lags one frame behind the timer.
 			lerpedColor2 = Color.Lerp( Color.black, Color.gray, endTimer  );

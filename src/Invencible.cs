@@ -89,12 +89,9 @@ public class Invencible : MonoBehaviour
 
 	public virtual void DesligaInimigos ()
 	{
-		GameObject inimigo;
-		int i = 0;
-		
-		for(i = 0; i < inimigos.Length; i++)
+		for(int i = 0; i < inimigos.Length; i++)
 		{
-			inimigo = inimigos[i];
+			GameObject inimigo = inimigos[i];
 			// Objects named "borda" keep their colliders even while the player is invincible.
 			if(inimigo.name != "borda")
 				inimigo.collider.enabled = false;
@@ -103,12 +100,9 @@ public class Invencible : MonoBehaviour
 
 	public virtual void LigaInimigos ()
 	{
-		GameObject inimigo;
-		int i = 0;
-		
-		for(i = 0; i < inimigos.Length; i++)
+		for(int i = 0; i < inimigos.Length; i++)
 		{
-			inimigo = inimigos[i];
+			GameObject inimigo = inimigos[i];
 			if(inimigo.name != "borda")
 				inimigo.collider.enabled = true;
 		}

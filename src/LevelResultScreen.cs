@@ -42,11 +42,10 @@ public class LevelResultScreen : MonoBehaviour
 
 		realTime = Time.realtimeSinceStartup;
 
-		Component[] audioSource;
-		audioSource = this.GetComponents(typeof(AudioSource));
+		Component[] audios = GetComponents(typeof(AudioSource));
 		// Index 8 assumes this object carries at least nine AudioSource components, and that the
 		// ninth is the camera shutter sound.
-		somFoto = (AudioSource)audioSource[8];
+		somFoto = (AudioSource)audios[8];
 				
 		panelAd = GameObject.FindGameObjectWithTag("adsystem");
 		// Throws if no object is tagged "adsystem", and every later call in Start is skipped.

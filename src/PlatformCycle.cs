@@ -49,19 +49,15 @@ public class PlatformCycle : MonoBehaviour
 
 	public virtual void Sobe (float limite, float velocidade)
 	{
-		float b;
-		Vector3 a;
-		
 		if(transform.position.y < limite)
 		{
 			transform.Translate(0, velocidade * Time.deltaTime, 0);
 		}
 		else
 		{
-			b = limite;
-			a = transform.position;
-			a.y = b;
-			transform.position = a;
+			Vector3 posicao = transform.position;
+			posicao.y = limite;
+			transform.position = posicao;
 			// Reaching the starting height restarts the cycle timer.
 			i = 0;
 		}
@@ -69,9 +65,6 @@ public class PlatformCycle : MonoBehaviour
 	
 	public virtual void Desce (float limite, float velocidade)
 	{
-		float a;
-		Vector3 b;
-		
 		// deslocaY is an absolute world height, not an offset from the start.
 		if(transform.position.y > limite)
 		{
@@ -79,10 +72,9 @@ public class PlatformCycle : MonoBehaviour
 		}
 		else
 		{
-			a = limite;
-			b = transform.position;
-			b.y = a;
-			transform.position = b;
+			Vector3 posicao = transform.position;
+			posicao.y = limite;
+			transform.position = posicao;
 		}
 	}
 }

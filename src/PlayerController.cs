@@ -34,19 +34,17 @@ public partial class PlayerController : MonoBehaviour {
 		
 		public virtual void OnEnable (){
 			
-			Component[] aS;
-			
 			// Only y changes; the x and z physics computed stay in place.
 			Vector3 centro = this.rigidbody.centerOfMass;
 			centro.y = this.centrodeMassa;
 			this.rigidbody.centerOfMass = centro;
 			Jogando("start");
 			SetagemAnimacoes();
-		aS = GetComponents(typeof(AudioSource));
-		somMonociclo = (AudioSource)aS[0];
+		Component[] audios = GetComponents(typeof(AudioSource));
+		somMonociclo = (AudioSource)audios[0];
 		// Picks one crash sound among components 1 to 5 (Range max is exclusive), so six
 		// AudioSources are required.
-		somEspatifo = (AudioSource)aS[UnityEngine.Random.Range(1,6)];
+		somEspatifo = (AudioSource)audios[UnityEngine.Random.Range(1,6)];
 			followScript = (SmoothFollow)(GameObject.FindGameObjectWithTag ( "MainCamera" ).GetComponent ( typeof( SmoothFollow ) ));
 			// Scene names must have the world digit as their second character; a name shorter than
 			// two characters or a non-digit there throws.
@@ -91,7 +89,7 @@ public partial class PlayerController : MonoBehaviour {
 		// Crashes are ignored once "jogando" marks a level or world as complete.
 		if(other.gameObject.tag == "inimigo" && PlayerPrefs.GetString("jogando") != "levelComplete" && PlayerPrefs.GetString("jogando") != "mundoComplete")
 		{
-			GameObject b = (GameObject)GameObject.Instantiate(explosao,( other.contacts[0].point),Quaternion.identity);
+			GameObject.Instantiate(explosao,( other.contacts[0].point),Quaternion.identity);
 			ContatoFisico();
 			GameOver();
 			SomEspatifo();

@@ -154,9 +154,8 @@ public class Pontuacao2 : MonoBehaviour {
 		screenPosition.y = screenPosition.y - 20*Time.deltaTime;
 		if(iii > 0 && iii < 2 ){
 			// The clap label fades out over the 2-second clap interval.
-			float aux = 1 - iii;
 			Color vermelhaAux = GUI.skin.label.normal.textColor;
-			vermelhaAux.a = aux;
+			vermelhaAux.a = 1 - iii;
 			GUI.skin.label.normal.textColor = vermelhaAux;
 		}
 		else{

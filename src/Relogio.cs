@@ -74,8 +74,7 @@ public class Relogio : MonoBehaviour {
 		PlayerPrefs.SetString(Application.loadedLevelName, "completo");
 
 			SituacaoMundos();
-		WheelCollider wheel2 = (WheelCollider)roda.GetComponent(typeof(WheelCollider));
-		wheel2.brakeTorque = 1000;
+		((WheelCollider)roda.GetComponent(typeof(WheelCollider))).brakeTorque = 1000;
 		}
 	}
 	

@@ -42,20 +42,20 @@ public class SmoothFollow : MonoBehaviour
             return;
         }
 
-        var _local_wantedRotationAngle = target.eulerAngles.y;
-        var _local_wantedHeight = target.position.y + height;
-        var _local_currentRotationAngle = transform.eulerAngles.y;
-        var _local_currentHeight = transform.position.y;
+        var wantedRotationAngle = target.eulerAngles.y;
+        var wantedHeight = target.position.y + height;
+        var currentRotationAngle = transform.eulerAngles.y;
+        var currentHeight = transform.position.y;
         // Only yaw and height are damped; the position snaps to the target and then backs off by
         // distance along the damped yaw.
-        _local_currentRotationAngle = Mathf.LerpAngle(_local_currentRotationAngle, _local_wantedRotationAngle, rotationDamping * Time.deltaTime);
-        _local_currentHeight = Mathf.Lerp(_local_currentHeight, _local_wantedHeight, heightDamping * Time.deltaTime);
-        var _local_currentRotation = Quaternion.Euler(0.0f, _local_currentRotationAngle, 0.0f);
+        currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+        var currentRotation = Quaternion.Euler(0.0f, currentRotationAngle, 0.0f);
         transform.position = target.position;
         // Example: distance 10 with yaw 0 puts the camera 10 units behind the target on -Z.
-        transform.position = (transform.position - (_local_currentRotation * Vector3.forward * distance));
+        transform.position = (transform.position - (currentRotation * Vector3.forward * distance));
         var newPosition = transform.position;
-        newPosition.y = _local_currentHeight;
+        newPosition.y = currentHeight;
         transform.position = newPosition;
         transform.LookAt(target);
     }

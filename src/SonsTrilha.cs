@@ -20,11 +20,11 @@ public class SonsTrilha : MonoBehaviour
         GameObject.DontDestroyOnLoad(this.transform.gameObject);
         // The index order assumes at least five AudioSources on this object; index 0 is not used
         // here.
-        var _local_audios = GetComponents<AudioSource>();
-        somMenu = _local_audios[1];
-        somDurante = _local_audios[2];
-        somStartLevel = _local_audios[3];
-        somBatida = _local_audios[4];
+        var audios = GetComponents<AudioSource>();
+        somMenu = audios[1];
+        somDurante = audios[2];
+        somStartLevel = audios[3];
+        somBatida = audios[4];
     }
 
     public virtual void OnLevelWasLoaded()

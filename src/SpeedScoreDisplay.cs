@@ -85,9 +85,8 @@ public class SpeedScoreDisplay : MonoBehaviour {
 		
 		GUI.skin.label.fontSize = (int)(Screen.height/12.5f);
 		
-		float aux = 1 - i*1;
 		Color vermelhaAux = GUI.skin.label.normal.textColor;
-		vermelhaAux.a = aux;
+		vermelhaAux.a = 1 - i*1;
 		GUI.skin.label.normal.textColor = vermelhaAux;
 		GUI.Label (new Rect(screenPosition.x,screenPosition.y - Screen.height/10,Screen.width/6,Screen.width/6),placa);
 		// The points label slides down as i grows; the offset depends on the current frame's

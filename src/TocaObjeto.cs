@@ -12,11 +12,11 @@ public class TocaObjeto : MonoBehaviour
 
     public virtual void Update()
     {
-        foreach (var _local_touch in Input.touches)
+        foreach (var touch in Input.touches)
         {
-            if (_local_touch.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended)
             {
-                var ray = Camera.main.ScreenPointToRay(_local_touch.position);
+                var ray = Camera.main.ScreenPointToRay(touch.position);
                 var hit = new RaycastHit();
                 if (Physics.Raycast(ray, out hit))
                 {

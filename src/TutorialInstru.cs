@@ -26,10 +26,10 @@ public class TutorialInstru : MonoBehaviour
     {
         flechas.SetActive(true);
         player = GameObject.FindGameObjectWithTag("Player");
-        var _local_boloLogico = player.GetComponent<PlayerController>();
+        var boloLogico = player.GetComponent<PlayerController>();
         scriptPonteiro = relogioPonteiro.GetComponent<Relogio>();
         // Starts with low torque; DirectionIndicator raises it toward 20 after the tutorial ends.
-        _local_boloLogico.torque = 5;
+        boloLogico.torque = 5;
     }
 
     public virtual void Update()

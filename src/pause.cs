@@ -20,8 +20,8 @@ public class pause : MonoBehaviour
     {
         player = GameObject.FindGameObjectWithTag("Player");
         // Assumes the pause sound is the first AudioSource on this object.
-        var _local_audios = GetComponents<AudioSource>();
-        somPause = _local_audios[0];
+        var audios = GetComponents<AudioSource>();
+        somPause = audios[0];
     }
 
     public virtual void OnEnable()
