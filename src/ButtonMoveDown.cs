@@ -11,8 +11,7 @@ public class ButtonMoveDown : MonoBehaviour
 	public virtual void Update ()
 	{
 		// Once Fire1 has been pressed, the movement latches on for good and never stops.
-		bool a = true;
-		if(a == Input.GetButton("Fire1"))
+		if(Input.GetButton("Fire1"))
 		{
 			andando = 1;
 		}

@@ -27,9 +27,7 @@ public class PlatformCycle : MonoBehaviour
 	//perna sobe e desce em um tempo
 	public virtual void Update ()
 	{
-		bool a = true;
-		
-		if(a == Input.GetButton("Fire1"))
+		if(Input.GetButton("Fire1"))
 		{
 			andando = 1;
 		}

@@ -38,10 +38,8 @@ public class Pontuacao2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		 bool x;
-		 x = true;
 		rpm = roda.rpm;
-		if(PlayerPrefs.GetString("jogando") == "true" && notTutorial == x){
+		if(PlayerPrefs.GetString("jogando") == "true" && notTutorial){
 		 this.Static();
 		}
 		else if(PlayerPrefs.GetString("jogando") == "levelComplete"){
@@ -97,11 +95,9 @@ public class Pontuacao2 : MonoBehaviour {
 	}
 	
 	public virtual void Velocidade(){
-		 bool x;
-		 x = true;
 		if(Mathf.Abs(rpm) > 90)
 			veloMax = true;
-		if( veloMax == x && Mathf.Abs(rpm) < 30)
+		if( veloMax && Mathf.Abs(rpm) < 30)
 			veloMax = false;
 		
 	}

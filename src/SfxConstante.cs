@@ -12,8 +12,6 @@ public class SfxConstante : MonoBehaviour {
 	/// </summary>
 	public virtual void Update () {
 		
-		bool teste = true;
-		
 		if(startou == true){
 			
 			if(Time.timeScale > 0.9f){
@@ -23,7 +21,7 @@ public class SfxConstante : MonoBehaviour {
 			else
 				audio.Pause();
 		}
-		else{	if(Input.GetButton("Fire1") == teste)
+		else{	if(Input.GetButton("Fire1"))
 			startou = true;
 	}
 	}

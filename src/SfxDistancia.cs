@@ -22,9 +22,6 @@ public class SfxDistancia : MonoBehaviour {
 	public virtual void Update () {
 		
 		
-		bool teste = true;
-		
-		
 		distancia = Vector3.Distance(transform.position , referencial.transform.position);
 		
 		if(startou == true){
@@ -33,7 +30,7 @@ public class SfxDistancia : MonoBehaviour {
 			if(encostou == false)
 			{
 				if(distancia < distanciaMin){
-					if(absolutoMode == teste){
+					if(absolutoMode){
 						if (audio.isPlaying == false)
 							audio.Play();}
 					else

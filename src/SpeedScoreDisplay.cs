@@ -33,8 +33,6 @@ public class SpeedScoreDisplay : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool x;
-		x = true;
 		screenPosition = Camera.main.WorldToScreenPoint (transform.position);
 		// Flips Y because screen coordinates start at the bottom while GUI coordinates start at
 		// the top.
@@ -43,23 +41,20 @@ public class SpeedScoreDisplay : MonoBehaviour {
 
 		// Scoring stays off until the first Fire1 press and then stays on.
 		if(ligado == false)
-			if(Input.GetButton("Fire1") == x)
+			if(Input.GetButton("Fire1"))
 				ligado = true;
 
-		if(ligado == x){
+		if(ligado){
 			this.Velocidade();
 			this.Static();
 		}
 	}
 	
 	public virtual void OnGUI(){
-		bool x;
-		x = true;
-
-		if(veloScore == x )
+		if(veloScore)
 			this.PlacaTimer(speed, 3);
 
-		if(veloStatic == x)
+		if(veloStatic)
 			this.PlacaTimer(estatico,1);
 
 		PontosGUI ();
@@ -68,12 +63,10 @@ public class SpeedScoreDisplay : MonoBehaviour {
 
 	
 	public virtual void Velocidade(){
-		bool x;
-		x = true;
 		if(Mathf.Abs(rpm) > 90)
 			veloMax = true;
 		// A speed bonus needs the wheel above 90 rpm, then dropping below 30.
-		if( veloMax == x && Mathf.Abs(rpm) < 30){
+		if( veloMax && Mathf.Abs(rpm) < 30){
 			veloMax = false;
 			veloScore = true;
 		}

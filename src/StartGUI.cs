@@ -36,8 +36,7 @@ public class StartGUI : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var verdade = true;
-        if (firstStart == verdade)
+        if (firstStart)
         {
             // OnGUI may run several times a frame, so the timer advances in the repaint pass only.
             if (Event.current.type == EventType.Repaint)

@@ -15,8 +15,7 @@ public class TouchCounter : MonoBehaviour
 
     public virtual void Update()
     {
-        var verdade = true;
-        if (Input.GetButtonDown("Fire1") == verdade)
+        if (Input.GetButtonDown("Fire1"))
         {
             touchCount++;
         }

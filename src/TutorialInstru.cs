@@ -34,8 +34,7 @@ public class TutorialInstru : MonoBehaviour
 
     public virtual void Update()
     {
-        var verdade = true;
-        if (Input.GetButtonDown("Fire1") == verdade && etapa < 3)
+        if (Input.GetButtonDown("Fire1") && etapa < 3)
         {
             alpha = 0;
             etapa++;
@@ -46,7 +45,6 @@ public class TutorialInstru : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        var verdade = true;
         if (!relogioOff)
         {
             if (etapa == 0)
@@ -109,7 +107,7 @@ public class TutorialInstru : MonoBehaviour
                                 Time.timeScale = 0;
                                 // GetButtonDown holds for the whole frame, so a tap is seen in any
                                 // OnGUI pass of that frame.
-                                if (!relogioOff && Input.GetButtonDown("Fire1") == verdade)
+                                if (!relogioOff && Input.GetButtonDown("Fire1"))
                                 {
                                     relogioOff = true;
                                     Time.timeScale = 1;

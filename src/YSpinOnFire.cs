@@ -10,9 +10,8 @@ public class YSpinOnFire : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool a = true;
 		// Once Fire1 has been pressed, the spin stays on.
-		if(a == Input.GetButton("Fire1"))
+		if(Input.GetButton("Fire1"))
 		{
 			ligado = 1;
 		}

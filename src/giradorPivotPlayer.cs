@@ -10,11 +10,10 @@ public class giradorPivotPlayer : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool a = true;
 		// The tagged "roda" object is looked up on every frame. Its wheel rpm drives this
 		// rotation, which does not depend on the frame rate.
 		rpm = ((WheelCollider)GameObject.FindGameObjectWithTag("roda").GetComponent(typeof(WheelCollider))).rpm;
-		if(a == Input.GetButton("Fire1"))
+		if(Input.GetButton("Fire1"))
 		{
 			ligado = 1;
 		}

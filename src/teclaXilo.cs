@@ -26,8 +26,7 @@ public class teclaXilo : MonoBehaviour
 	//perna sobe e desce em um tempo
 	public virtual void Update ()
 	{
-		bool a = true;
-		if(a == Input.GetButton("Fire1"))
+		if(Input.GetButton("Fire1"))
 		{
 			andando = 1;
 		}
