@@ -11,7 +11,7 @@ public class DirectionIndicator : MonoBehaviour
     public GameObject frente;
     public GameObject tras;
     public GameObject player;
-    public Boolean fimInstru;
+    public bool fimInstru;
 
     public virtual void Update()
     {

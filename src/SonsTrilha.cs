@@ -13,7 +13,7 @@ public class SonsTrilha : MonoBehaviour
     public AudioSource somStartLevel;
     public AudioSource somDurante;
     public AudioSource somBatida;
-    public Boolean batida;
+    public bool batida;
 
     public virtual void Start()
     {

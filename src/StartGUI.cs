@@ -8,12 +8,12 @@ using UnityEngine;
 [Serializable]
 public class StartGUI : MonoBehaviour
 {
-    public Boolean firstStart;
+    public bool firstStart;
     public GUISkin exitEstilo;
     public Texture quadrado;
 
-    private String recadao1;
-    private String recadao2;
+    private string recadao1;
+    private string recadao2;
 
     private float i = 0;
 
@@ -57,7 +57,7 @@ public class StartGUI : MonoBehaviour
         }
     }
 
-    public virtual void Recadao(String x, String y)
+    public virtual void Recadao(string x, string y)
     {
         GUI.skin = exitEstilo;
         GUI.skin.box.normal.background = ((Texture2D)quadrado);

@@ -9,7 +9,7 @@ public class TargetFollowObject : MonoBehaviour
 {
     public float fatorRotacao;
     public float fatorVertical;
-    public Single rpm;
+    public float rpm;
 
     public virtual void Update()
     {

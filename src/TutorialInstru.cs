@@ -18,7 +18,7 @@ public class TutorialInstru : MonoBehaviour
     public GameObject flechas;
     public GameObject relogio;
     public Relogio scriptPonteiro;
-    public Boolean relogioOff;
+    public bool relogioOff;
     public float alpha;
     public float timeInicio;
 
@@ -126,14 +126,14 @@ public class TutorialInstru : MonoBehaviour
         }
     }
 
-    public virtual void Recadao(String x, Single posicaoY, Single alturaY)
+    public virtual void Recadao(string x, float posicaoY, float alturaY)
     {
         GUI.skin = tutorialEstilo;
         GUI.skin.box.fontSize = Screen.width / 15;
         GUI.Box(new Rect(Screen.width * 0.1f, posicaoY, Screen.width * 0.8f, alturaY), x);
     }
 
-    public virtual void RecadaoRelogio(String x, Single posicaoY)
+    public virtual void RecadaoRelogio(string x, float posicaoY)
     {
         GUI.skin = boxRelogio;
         GUI.skin.box.fontSize = Screen.height / 25;
@@ -164,7 +164,7 @@ public class TutorialInstru : MonoBehaviour
     /// Sets alpha to velo times real seconds since the last tap; for example, 0.1 after 2 s gives
     /// 0.2.
     /// </summary>
-    public virtual void AlphaClock(Single velo)
+    public virtual void AlphaClock(float velo)
     {
         if (alpha < 1)
         {

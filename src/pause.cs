@@ -10,8 +10,8 @@ public class pause : MonoBehaviour
     public GUISkin exit;
     public Texture quadrado;
     public Texture bg;
-    public Boolean ligaBotao;
-    private Boolean firstStart = true;
+    public bool ligaBotao;
+    private bool firstStart = true;
     public GameObject player;
     public PauseMenu janelaPause;
     public AudioSource somPause;
