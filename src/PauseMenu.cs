@@ -53,8 +53,8 @@ public class PauseMenu : MonoBehaviour {
 	}
 	
 	public virtual void OnEnable(){
-		((MonoBehaviour)(GetComponent(typeof(pause)) as pause)).enabled = false;
-		((MonoBehaviour)(player.GetComponent(typeof(SituacaoJogando)) as SituacaoJogando)).enabled = true;
+		(GetComponent(typeof(pause)) as pause).enabled = false;
+		(player.GetComponent(typeof(SituacaoJogando)) as SituacaoJogando).enabled = true;
 		scriptControlador.somMonociclo.Stop();
 		// Each opening offers the photo button again even if an earlier shot was saved.
 		savedScreenshot = false;
@@ -111,7 +111,7 @@ public class PauseMenu : MonoBehaviour {
 			// Resuming restores the pause trigger, the ad panel, the wheel sound and full music
 			// volume.
 			PlayerPrefs.SetString("jogando","true");
-			((MonoBehaviour)(GetComponent(typeof(pause)) as pause)).enabled = true;
+			(GetComponent(typeof(pause)) as pause).enabled = true;
 			panelAd.SetActive(true);
 			if(!somPause.isPlaying)
 				somPause.Play();

@@ -43,7 +43,7 @@ public class Pontuacao2 : MonoBehaviour {
 		 this.Static();
 		}
 		else if(PlayerPrefs.GetString("jogando") == "levelComplete"){
-			((MonoBehaviour)(SituacaoJogando)GetComponent(typeof(SituacaoJogando))).enabled = true;
+			((SituacaoJogando)GetComponent(typeof(SituacaoJogando))).enabled = true;
 			// Saves this level's clap count every frame of the end sequence under the level name
 			// plus "c".
 			PlayerPrefs.SetInt(Application.loadedLevelName+"c" , claps);
@@ -54,12 +54,12 @@ public class Pontuacao2 : MonoBehaviour {
 				PlayerPrefs.SetInt("EstadoBracos", 2);
 			}
 			else{
-				((MonoBehaviour)janelaFinish).enabled = true;
+				janelaFinish.enabled = true;
 				((MonoBehaviour)mainCamera.GetComponent(typeof(pause))).enabled = false;
 			}
 		}
 		else if(PlayerPrefs.GetString("jogando") == "mundoComplete"){
-			((MonoBehaviour)(SituacaoJogando)GetComponent(typeof(SituacaoJogando))).enabled = true;
+			((SituacaoJogando)GetComponent(typeof(SituacaoJogando))).enabled = true;
 					PlayerPrefs.SetInt(Application.loadedLevelName+"c" , claps);
 					// After the fifth world the final sequence runs for about 3 seconds (300 at
 					// 100 per second).
@@ -89,7 +89,7 @@ public class Pontuacao2 : MonoBehaviour {
 						((MonoBehaviour)mainCamera.GetComponent(typeof(pause))).enabled = false;
 					}
 					else{
-					((MonoBehaviour)janelaFinish).enabled = true;
+					janelaFinish.enabled = true;
 					}
 		}
 	}
@@ -145,7 +145,7 @@ public class Pontuacao2 : MonoBehaviour {
 	public virtual void DesligadoOnGUI(){
 		GUI.skin = skinClaps;
 		
-		GUI.skin.label.fontSize = (int) (Screen.height/15);
+		GUI.skin.label.fontSize = Screen.height/15;
 		
 		screenPosition.y = screenPosition.y - 20*Time.deltaTime;
 		if(iii > 0 && iii < 2 ){
