@@ -16,7 +16,7 @@ public class DirectionIndicator : MonoBehaviour
     public virtual void Update()
     {
         print(PlayerPrefs.GetString("jogando"));
-        transform.rotation = Quaternion.Euler(0, 0, 0);
+        transform.rotation = Quaternion.identity;
         var passageiro = player.GetComponent<PlayerController>();
         if (passageiro.direcao == 1)
         {

@@ -79,7 +79,7 @@ public class SpeedScoreDisplay : MonoBehaviour {
 		GUI.skin.label.fontSize = (int)(Screen.height/12.5f);
 		
 		Color vermelhaAux = GUI.skin.label.normal.textColor;
-		vermelhaAux.a = 1 - i*1;
+		vermelhaAux.a = 1 - i;
 		GUI.skin.label.normal.textColor = vermelhaAux;
 		GUI.Label (new Rect(screenPosition.x,screenPosition.y - Screen.height/10,Screen.width/6,Screen.width/6),placa);
 		// The points label slides down as i grows; the offset depends on the current frame's
