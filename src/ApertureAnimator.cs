@@ -13,7 +13,7 @@ public class ApertureAnimator : MonoBehaviour
     public AnimationClip animacao;
     public GameObject diafragma;
 
-    private float i;
+    private float timerFecha;
 
     public virtual void Start()
     {
@@ -41,8 +41,8 @@ public class ApertureAnimator : MonoBehaviour
                 {
                     // Time.deltaTime scales with timeScale, so the 0.6 s delay stretches in slow
                     // motion and stalls at timeScale 0.
-                    i += Time.deltaTime;
-                    if (i > 0.6f)
+                    timerFecha += Time.deltaTime;
+                    if (timerFecha > 0.6f)
                     {
                         fechando = 2;
                         diafragma.active = true;

@@ -9,8 +9,8 @@ public class Pontuacao2 : MonoBehaviour {
 	private bool veloScore;
 	public bool veloStatic;
 	private float i;
-	private float ii;
-	private float iii;
+	private float timerParado;
+	private float timerPalma;
 	private bool ligado;
 	private float posicaoPlacafinal;
 	public GameObject aplausos;
@@ -104,10 +104,10 @@ public class Pontuacao2 : MonoBehaviour {
 	
 	public virtual void Static(){
 		if( Mathf.Abs(rpm) < 30 ){	
-			ii += 1*Time.deltaTime;
+			timerParado += 1*Time.deltaTime;
 			// Claps start after more than 2 seconds under 30 rpm; the "EstadoBracos" preference is
 			// set to 1.
-			if(ii > 2){
+			if(timerParado > 2){
 				PlayerPrefs.SetInt("EstadoBracos", 1);
 				if(!aplausos.audio.isPlaying)
 					aplausos.audio.Play();
@@ -117,21 +117,21 @@ public class Pontuacao2 : MonoBehaviour {
 					// seconds.
 					volAplauso += 0.5f*Time.deltaTime;
 					}
-				// iii is set to 0.0001 rather than 0 so it counts as running; one clap is added
-				// every 2 seconds.
-				if(iii == 0 || iii > 2){
+				// timerPalma is set to 0.0001 rather than 0 so it counts as running; one clap is
+				// added every 2 seconds.
+				if(timerPalma == 0 || timerPalma > 2){
 					claps ++;
-					iii = 0.0001f;
+					timerPalma = 0.0001f;
 					screenPosition = Camera.main.WorldToScreenPoint (cabelo.transform.position);
 					screenPosition.y = Screen.height - screenPosition.y;
 				}
 				else 
-					iii += 1*Time.deltaTime;
+					timerPalma += 1*Time.deltaTime;
 			}
 		}
 		else{
-			ii = 0;
-			iii = 0;
+			timerParado = 0;
+			timerPalma = 0;
 			PlayerPrefs.SetInt("EstadoBracos", 0);
 			if(volAplauso > 0){
 				volAplauso -= 1*Time.deltaTime;
@@ -148,10 +148,10 @@ public class Pontuacao2 : MonoBehaviour {
 		GUI.skin.label.fontSize = Screen.height/15;
 		
 		screenPosition.y = screenPosition.y - 20*Time.deltaTime;
-		if(iii > 0 && iii < 2 ){
+		if(timerPalma > 0 && timerPalma < 2 ){
 			// The clap label fades out over the 2-second clap interval.
 			Color vermelhaAux = GUI.skin.label.normal.textColor;
-			vermelhaAux.a = 1 - iii;
+			vermelhaAux.a = 1 - timerPalma;
 			GUI.skin.label.normal.textColor = vermelhaAux;
 		}
 		else{

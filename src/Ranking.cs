@@ -286,21 +286,21 @@ PlayerPrefs.SetInt("mundo" + mundo + "c", PlayerPrefs.GetInt("M" + mundo + "L1c"
 	
 	 public virtual void ConfirmaClean () {
 		float dist_topo_base = (Screen.height * (1 - camera.rect.y) - (0.7f * Screen.height));
-		float angulo = 0.075f;
+		float distanciados = 0.075f;
 		GUI.skin = ranking;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 		GUI.skin.label.fontStyle = FontStyle.Normal;
 		GUI.skin.button.fontStyle = FontStyle.Normal;
 		// Dialog rows reuse the 0.075 row step, with buttons on row 4.
-		GUI.Label (new Rect (Screen.width * 0.25f, (Screen.height * angulo ) + dist_topo_base, (Screen.width * 0.5f), (Screen.height * 0.4f)), "Records for this 5 levels will be erased. Level advance will not be lost.\nAre you sure?");
-		if (GUI.Button(new Rect((Screen.width * 0.25f), (Screen.height * angulo * 4) + dist_topo_base, (Screen.width * 0.25f), (Screen.height * 0.4f)), "YES")){
+		GUI.Label (new Rect (Screen.width * 0.25f, (Screen.height * distanciados ) + dist_topo_base, (Screen.width * 0.5f), (Screen.height * 0.4f)), "Records for this 5 levels will be erased. Level advance will not be lost.\nAre you sure?");
+		if (GUI.Button(new Rect((Screen.width * 0.25f), (Screen.height * distanciados * 4) + dist_topo_base, (Screen.width * 0.25f), (Screen.height * 0.4f)), "YES")){
 			// Clears the world currently stored in PlayerPrefs "Mundo", the same one drawn in the
 			// table.
 			Clean (PlayerPrefs.GetInt("Mundo"));
 			confirmaClean = false;
 		}
-		if (GUI.Button(new Rect((Screen.width * 0.5f), (Screen.height * angulo * 4) + dist_topo_base, (Screen.width * 0.25f), (Screen.height * 0.4f)), "NO")){
+		if (GUI.Button(new Rect((Screen.width * 0.5f), (Screen.height * distanciados * 4) + dist_topo_base, (Screen.width * 0.25f), (Screen.height * 0.4f)), "NO")){
 			confirmaClean = false;
 		}
 	}

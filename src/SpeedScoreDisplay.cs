@@ -9,8 +9,8 @@ public class SpeedScoreDisplay : MonoBehaviour {
 	private bool veloScore;
 	private bool veloStatic;
 	public GUISkin skinVeloScore;
-	private float i;
-	private float ii;
+	private float timerPlaca;
+	private float timerParado;
 	private float iii;
 	private bool ligado;
 	public Vector3 screenPosition;
@@ -79,25 +79,25 @@ public class SpeedScoreDisplay : MonoBehaviour {
 		GUI.skin.label.fontSize = (int)(Screen.height/12.5f);
 		
 		Color vermelhaAux = GUI.skin.label.normal.textColor;
-		vermelhaAux.a = 1 - i;
+		vermelhaAux.a = 1 - timerPlaca;
 		GUI.skin.label.normal.textColor = vermelhaAux;
 		GUI.Label (new Rect(screenPosition.x,screenPosition.y - Screen.height/10,Screen.width/6,Screen.width/6),placa);
-		// The points label slides down as i grows; the offset depends on the current frame's
-		// deltaTime.
-		GUI.Label(new Rect(Screen.width*0.7f, Screen.width/3.5f + i*2000*Time.deltaTime, Screen.width/4,Screen.height/8),"+"+pontos);
+		// The points label slides down as timerPlaca grows; the offset depends on the current
+		// frame's deltaTime.
+		GUI.Label(new Rect(Screen.width*0.7f, Screen.width/3.5f + timerPlaca*2000*Time.deltaTime, Screen.width/4,Screen.height/8),"+"+pontos);
 	}
 
 	public virtual void Static(){
 		if( Mathf.Abs(rpm) < 30 ){
-			ii += 1*Time.deltaTime;
+			timerParado += 1*Time.deltaTime;
 			// Standing still means staying under 30 rpm for more than 2 seconds.
-			if(ii > 2){
+			if(timerParado > 2){
 				veloStatic = true;
-				ii = 0;
+				timerParado = 0;
 			}
 		}
 		else{
-			ii = 0;
+			timerParado = 0;
 		}
 	}
 
@@ -105,25 +105,25 @@ public class SpeedScoreDisplay : MonoBehaviour {
 		// Each bonus shows for one second; the reset clears both flags, so a speed and a static
 		// bonus showing together share a single timer.
 		if(Event.current.type == EventType.Repaint)
-			i = i + 1 * Time.deltaTime;
-		if(i < 1){
+			timerPlaca = timerPlaca + 1 * Time.deltaTime;
+		if(timerPlaca < 1){
 			Score(placa, pontos);
 			SomaPontos(pontos);
 		}
 		else{
-			i = 0;
-			ii = 0;
+			timerPlaca = 0;
+			timerParado = 0;
 			veloScore = false;
 			veloStatic = false;
 			somou = false;
 		}
 	}
 
-	public virtual void SomaPontos(int x){
+	public virtual void SomaPontos(int pontos){
 	if(somou == false)
 		if(somandoPontos == false)
 		{
-			pontosParciais = PlayerPrefs.GetInt("pontosTotais") + x;
+			pontosParciais = PlayerPrefs.GetInt("pontosTotais") + pontos;
 			somandoPontos = true;
 		}
 		else{

@@ -15,7 +15,7 @@ public class StartGUI : MonoBehaviour
     private string recadao1;
     private string recadao2;
 
-    private float i = 0;
+    private float timerRecadao = 0;
 
     public virtual void Start()
     {
@@ -40,15 +40,15 @@ public class StartGUI : MonoBehaviour
         {
             // OnGUI may run several times a frame, so the timer advances in the repaint pass only.
             if (Event.current.type == EventType.Repaint)
-                i = (i + 1 * Time.deltaTime);
+                timerRecadao = (timerRecadao + 1 * Time.deltaTime);
             if (Application.loadedLevelName != "M1L1")
             {
                 Recadao(recadao1, recadao2);
             }
 
-            if (i > 2)
+            if (timerRecadao > 2)
             {
-                i = 0;
+                timerRecadao = 0;
                 firstStart = false;
                 // Also clears PlayerController.firstStart, which SonsTrilha reads to start the
                 // level jingle.
@@ -57,7 +57,7 @@ public class StartGUI : MonoBehaviour
         }
     }
 
-    public virtual void Recadao(string x, string y)
+    public virtual void Recadao(string fase, string mundo)
     {
         GUI.skin = exitEstilo;
         GUI.skin.box.normal.background = ((Texture2D)quadrado);
@@ -67,9 +67,9 @@ public class StartGUI : MonoBehaviour
         GUI.skin.box.fontSize = Screen.width / 8;
         GUI.skin.box.padding.top = ((int)(Screen.width * 0.09f));
         GUI.skin.box.normal.background = null;
-        GUI.Box(new Rect(Screen.width * 0.25f, (Screen.height - Screen.width * 0.5f) / 2, Screen.width * 0.5f, Screen.width * 0.5f), x);
+        GUI.Box(new Rect(Screen.width * 0.25f, (Screen.height - Screen.width * 0.5f) / 2, Screen.width * 0.5f, Screen.width * 0.5f), fase);
         GUI.skin.box.padding.top = ((int)(Screen.width * 0.33f));
-        GUI.Box(new Rect(Screen.width * 0.25f, (Screen.height - Screen.width * 0.5f) / 2, Screen.width * 0.5f, Screen.width * 0.5f), y);
+        GUI.Box(new Rect(Screen.width * 0.25f, (Screen.height - Screen.width * 0.5f) / 2, Screen.width * 0.5f, Screen.width * 0.5f), mundo);
         GUI.Label(new Rect(Screen.width * 0.45f, (Screen.height - Screen.width * 0.5f) / 2 + Screen.width * 0.25f, Screen.width * 0.1f, Screen.width * 0.02f), String.Empty);
     }
 }

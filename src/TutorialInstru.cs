@@ -126,20 +126,20 @@ public class TutorialInstru : MonoBehaviour
         }
     }
 
-    public virtual void Recadao(string x, float posicaoY, float alturaY)
+    public virtual void Recadao(string texto, float posicaoY, float alturaY)
     {
         GUI.skin = tutorialEstilo;
         GUI.skin.box.fontSize = Screen.width / 15;
-        GUI.Box(new Rect(Screen.width * 0.1f, posicaoY, Screen.width * 0.8f, alturaY), x);
+        GUI.Box(new Rect(Screen.width * 0.1f, posicaoY, Screen.width * 0.8f, alturaY), texto);
     }
 
-    public virtual void RecadaoRelogio(string x, float posicaoY)
+    public virtual void RecadaoRelogio(string texto, float posicaoY)
     {
         GUI.skin = boxRelogio;
         GUI.skin.box.fontSize = Screen.height / 25;
         // A negative bottom padding lets the text run beyond the bottom of the box.
         GUI.skin.box.padding.bottom = -1 * (int)(Screen.width * 0.25f);
-        GUI.Box(new Rect(Screen.width * 0.1f, posicaoY, Screen.width * 0.8f, Screen.width * 0.8f), x);
+        GUI.Box(new Rect(Screen.width * 0.1f, posicaoY, Screen.width * 0.8f, Screen.width * 0.8f), texto);
     }
 
     public virtual void Bordas()

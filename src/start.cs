@@ -124,7 +124,7 @@ public class start : MonoBehaviour
         GUI.skin = exit;
         // Pixel height of the screen area above the ranking camera's viewport. The ranking button
         // is drawn at that edge, so it follows the panel.
-        float height2 = Screen.height * (1 - cameraRank.camera.rect.y);
+        float topoRank = Screen.height * (1 - cameraRank.camera.rect.y);
         if (PlayerPrefs.GetInt("starting") == 1)
         {
             if (!modoCredito)
@@ -195,7 +195,7 @@ public class start : MonoBehaviour
                 }
         } else if (PlayerPrefs.GetInt("starting") == 4)
         {
-            if (GUI.Button(new Rect(0,height2,Screen.width,(Screen.width/8.43f)),botaoRank))
+            if (GUI.Button(new Rect(0,topoRank,Screen.width,(Screen.width/8.43f)),botaoRank))
             {
             }
         }

@@ -10,7 +10,7 @@ public class teclaXilo : MonoBehaviour
 	public float veloDesce;
 	public float veloSobe;
 	public float deslocaY;
-	private float i;	
+	private float timerCiclo;	
 	private float timerTotal; 
 	private float posicaoInicial;
 	
@@ -31,14 +31,14 @@ public class teclaXilo : MonoBehaviour
 			andando = 1;
 		}
 		
-		i = i + (1 * Time.deltaTime * andando);
+		timerCiclo = timerCiclo + (1 * Time.deltaTime * andando);
 
 		// At exactly timerComeco or exactly timerTotal, neither branch runs for that frame.
-		if(i > timerComeco && i < timerTotal)
+		if(timerCiclo > timerComeco && timerCiclo < timerTotal)
 		{
 			Desce(deslocaY,veloDesce);
 		}
-		else if(i > timerTotal)
+		else if(timerCiclo > timerTotal)
 		{
 			Sobe(posicaoInicial,veloSobe);
 		}
@@ -57,7 +57,7 @@ public class teclaXilo : MonoBehaviour
 			posicao.y = limite;
 			transform.position = posicao;
 			// Reaching the starting height restarts the cycle timer.
-			i = 0;
+			timerCiclo = 0;
 		}
 	}
 	
