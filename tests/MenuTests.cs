@@ -32,7 +32,7 @@ public class MenuTests
 
 	static bool Selector => Game.Get<BotaoSeletor>("painelBotoes").enabled;
 
-	// Job 1 Boot
+	// Boot
 	[Fact]
 	public void BootWritesDefaultsLoadsMenuAndKeepsTrack()
 	{
@@ -49,7 +49,7 @@ public class MenuTests
 		Assert.Equal(new[] { "0", "1", "1" }, Prefs("trilha", "control", "easy"));
 	}
 
-	// Job 2 Title
+	// Title
 	[Fact]
 	public void TitleTapPlaysClipThenOpensMenu()
 	{
@@ -69,7 +69,7 @@ public class MenuTests
 		Assert.DoesNotContain("scene M", output);
 	}
 
-	// Job 3 Credits
+	// Credits
 	[Fact]
 	public void CreditsShowFinishCountAndReturn()
 	{
@@ -87,7 +87,7 @@ public class MenuTests
 		Assert.Contains("gui button \"[botaoInfo]\"", output);
 	}
 
-	// Job 4 Settings
+	// Settings
 	[Fact]
 	public void SettingsTogglesWriteMusicAndControlThenBack()
 	{
@@ -106,7 +106,7 @@ public class MenuTests
 		Assert.Contains("gui button \"[botaoConfig]\"", output);
 	}
 
-	// Job 5 Ranking
+	// Ranking
 	[Fact]
 	public void RankingSlidesOpensShowsTableExportsAndCloses()
 	{
@@ -130,7 +130,7 @@ public class MenuTests
 		Assert.Equal(1f, camera.rect.y);
 	}
 
-	// Job 6 Level select
+	// Level select
 	[Fact]
 	public void LevelButtonLoadsLevelAndMarkerShowsUntilFirstTry()
 	{

@@ -25,7 +25,7 @@ public class PlayStateTests
 
 	static void Ride(Game game, int cycles) => game.Run(Game.Ride(cycles * 0.4));
 
-	// Job 13 Pause
+	// Pause
 	[Fact]
 	public void PauseStopsTimeResumesAndLeavesToMenu()
 	{
@@ -63,7 +63,7 @@ public class PlayStateTests
 		Assert.Contains("scene LEVEL", game.Run("key Escape"));
 	}
 
-	// Job 14 Tutorial
+	// Tutorial
 	[Fact]
 	public void TutorialStepsFreezeTimeAndArrowsFollowDirection()
 	{
@@ -114,7 +114,7 @@ public class PlayStateTests
 		Assert.InRange(rider.torque - torque, 1.3f, 1.5f);
 	}
 
-	// Job 15 Ad and invincibility
+	// Ad and invincibility
 	[Fact]
 	public void AdAfterSixTriesGrantsInvincibility()
 	{
@@ -156,7 +156,7 @@ public class PlayStateTests
 		Assert.Equal(new[] { "rider", "textura" }, looks.Where(l => l.Item1 > 4).Select(l => l.Item2).Distinct().OrderBy(n => n));
 	}
 
-	// Job 16 Ending
+	// Ending
 	[Fact]
 	public void EndingRunsFinalSequenceThenCredits()
 	{
@@ -186,7 +186,7 @@ public class PlayStateTests
 		Assert.Contains("gui label \"Completed the game one time\"", game.Run("wait 1"));
 	}
 
-	// Job 18 Difficulty and easy mode
+	// Difficulty and easy mode
 	[Fact]
 	public void DifficultySetsLevelSpeedAndEasyModeSlowsPlay()
 	{

@@ -28,7 +28,7 @@ public class RideTests
 
 	static Transform Rider => Game.Find("Player").transform;
 
-	// Job 7 Level start
+	// Level start
 	[Fact]
 	public void LevelStartShowsCardThenStartsOnTap()
 	{
@@ -58,7 +58,7 @@ public class RideTests
 		Assert.Equal(Rider.position.z + 10, camera.z, 3);
 	}
 
-	// Job 8 Riding, and control mode 1 against 0
+	// Riding, and control mode 1 against 0
 	[Fact]
 	public void RidingFollowsInputAndRpmDrivesRider()
 	{
@@ -100,7 +100,7 @@ public class RideTests
 		Assert.Equal("true", Jogando);
 	}
 
-	// Job 9 Crash
+	// Crash
 	[Fact]
 	public void CrashExplodesCountsTryAndReloadsWithoutCard()
 	{
@@ -127,7 +127,7 @@ public class RideTests
 		Assert.Equal("1", Game.Pref("M1L2k"));
 	}
 
-	// Job 10 Clock
+	// Clock
 	[Fact]
 	public void ClockRunsThirtySecondsOfPlayThenCompletesLevel()
 	{
@@ -147,7 +147,7 @@ public class RideTests
 		Assert.InRange(Rpm, -1, 1);
 	}
 
-	// Job 11 Claps and points
+	// Claps and points
 	[Fact]
 	public void SlowRidingBringsClapsAndStandingPoints()
 	{
@@ -179,7 +179,7 @@ public class RideTests
 		Assert.Contains("gui label \"+3\"", output);
 	}
 
-	// Job 12 Result
+	// Result
 	[Fact]
 	public void ResultWindowShowsTriesClapsPhotoAndContinues()
 	{

@@ -39,7 +39,7 @@ public class ToolsTests
 	static void Png(Game game, string file) =>
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(Path.Combine(game.DataDir, file)).Take(4));
 
-	// Job 17: each level's screenshot is posted to env.cgi; the error shows without the server, the success line with it.
+	// Each level's screenshot is posted to env.cgi; the error shows without the server, the success line with it.
 	[Fact]
 	public void ScreenshotUpload()
 	{
@@ -58,7 +58,7 @@ public class ToolsTests
 		finally { server.Kill(); }
 	}
 
-	// Job 19: décor moves always, from the first Fire1, or once playing; RotationWave holds still in pause.
+	// Décor moves always, from the first Fire1, or once playing; RotationWave holds still in pause.
 	[Fact]
 	public void DecorMovesByItsRule()
 	{
@@ -92,7 +92,7 @@ public class ToolsTests
 		Moves(new[] { "bandeira" }, false, () => game.Run("wait 0.5"));
 	}
 
-	// Job 20: photo buttons and E save PNGs, 6-9 and 0 toggle levels 1-5, the tap count, DebugReport, TocaObjeto.
+	// Photo buttons and E save PNGs, 6-9 and 0 toggle levels 1-5, the tap count, DebugReport, TocaObjeto.
 	[Fact]
 	public void PhotosAndDeveloperTools()
 	{
