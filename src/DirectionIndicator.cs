@@ -56,7 +56,7 @@ public class DirectionIndicator : MonoBehaviour
             tras.renderer.material.color = cor2;
             // Torque climbs 0.7 per second up to about 20, so from 5 that takes roughly 21
             // seconds.
-            if (!(passageiro.torque >= 20))
+            if (passageiro.torque < 20)
             {
                 passageiro.torque = (passageiro.torque + 0.7f * Time.deltaTime);
             }

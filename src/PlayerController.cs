@@ -1,5 +1,5 @@
 using UnityEngine;
-public partial class PlayerController : MonoBehaviour {
+public class PlayerController : MonoBehaviour {
 		public WheelCollider roda;
 		public float torque,vento;
 		public int direcao;

@@ -60,7 +60,7 @@ public class SituacaoJogando : MonoBehaviour
                 {
                     // "gameOver" and any unlisted state leave timeScale at whatever it was last
                     // set to.
-                    if (!(PlayerPrefs.GetString("jogando") == "gameOver"))
+                    if (PlayerPrefs.GetString("jogando") != "gameOver")
                     {
                         if (PlayerPrefs.GetString("jogando") == "levelComplete")
                         {

@@ -84,7 +84,7 @@ public class TutorialInstru : MonoBehaviour
                     {
                         // Runs at slow motion only while the clock reads strictly between 14.8 and
                         // 15. Below 14.8 the next branch freezes instead.
-                        if (etapa > 2 && !(scriptPonteiro.tempo >= 15) && !(scriptPonteiro.tempo <= 14.8f))
+                        if (etapa > 2 && scriptPonteiro.tempo < 15 && scriptPonteiro.tempo > 14.8f)
                         {
                             Time.timeScale = 0.1f;
                             RecadaoRelogio("Try to remain\n upright until\nthe time rans out", Screen.height * 0.5f - Screen.width * 0.5f);
@@ -100,7 +100,7 @@ public class TutorialInstru : MonoBehaviour
                         }
                         else
                         {
-                            if (etapa > 2 && !(scriptPonteiro.tempo >= 14.8f))
+                            if (etapa > 2 && scriptPonteiro.tempo < 14.8f)
                             {
                                 RecadaoRelogio("Try to remain\n upright until\nthe time rans out", Screen.height * 0.5f - Screen.width * 0.5f);
                                 BordasRelogio();
